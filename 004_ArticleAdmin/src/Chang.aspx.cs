@@ -1,0 +1,87 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using System.Data.OleDb;
+using System.Data;
+using Talradex.Consts;
+namespace Article.Admin
+{
+	public class Chang : BasePage
+	{
+    public TextBox Username;
+    public TextBox Password;
+    public TextBox oldPassword;
+    public HtmlInputHidden oldUsername;
+    public Label Label1;
+		public void Page_Load(Object sender, EventArgs E)
+		{
+      myConst = new MyConst(MapPath("")) ; 
+      Talradex.Users.Users curUser = NewUser() ;
+      if(curUser.Class == 1)
+      {
+
+        if(!Page.IsPostBack)
+        {
+          Username.Text = curUser.Username ;
+          oldUsername.Value = curUser.Username;
+        }
+
+      }
+      else
+        Page.Visible = false ;
+    }
+    public void Submit_OnClick(Object sender, EventArgs E)
+		{
+      if (Page.IsPostBack && Page.IsValid)
+      {
+        OleDbConnection conn = new OleDbConnection(myConst.ConnString);
+        OleDbDataAdapter conn1 = new OleDbDataAdapter("", conn);
+
+				if(oldUsername.Value != Username.Text)
+				{
+					conn1.SelectCommand.CommandText = "select count(*) from admin where username=?";
+					conn1.SelectCommand.Parameters.Clear();
+					conn1.SelectCommand.Parameters.AddWithValue("@username", Username.Text);
+					DataSet ds1 = new DataSet();
+					conn1.Fill(ds1,"admin");
+					if((int)ds1.Tables[0].Rows[0][0] > 0)
+					{	
+						Label1.Text = "用户名 " + Username.Text + " 已经有人使用！" ;
+						return;
+					}
+				}
+
+				conn1.SelectCommand.CommandText = "select * from admin where password=? and username=?";
+				conn1.SelectCommand.Parameters.Clear();
+				conn1.SelectCommand.Parameters.AddWithValue("@password", oldPassword.Text);
+				conn1.SelectCommand.Parameters.AddWithValue("@username", oldUsername.Value);
+        DataSet ds = new DataSet();		
+        conn1.Fill(ds,"admin");
+        if( ds.Tables["admin"].Rows.Count == 0)
+          Label1.Text = "旧密码错误";
+        else
+        {
+          OleDbCommand myCommand = new OleDbCommand("update admin set username=?,[password]=? where username=?", conn);
+          myCommand.Parameters.AddWithValue("@newusername", Username.Text);
+          myCommand.Parameters.AddWithValue("@password", Password.Text);
+          myCommand.Parameters.AddWithValue("@username", oldUsername.Value);
+          conn.Open(); 
+          myCommand.ExecuteNonQuery(); 
+          conn.Close(); 
+
+					HttpCookie c = new HttpCookie("username", Username.Text);	
+					c.Expires = DateTime.Now.AddHours(1);//设定过期时间  
+					Response.Cookies.Add(c); 
+
+					HttpCookie c1 = new HttpCookie("password", Password.Text);	
+					c1.Expires = DateTime.Now.AddHours(1);//设定过期时间  
+					Response.Cookies.Add(c1); 
+
+          Label1.Text = "修改成功";
+        }
+      }
+    }
+	}
+}

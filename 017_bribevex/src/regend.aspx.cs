@@ -1,0 +1,68 @@
+namespace bribevex
+{
+	using System;
+	using System.Data;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+
+	/// <summary>
+	///		Summary description for regend.
+	/// </summary>
+	public class regend : System.Web.UI.Page
+	{
+		private DataAccess hsjdata=new DataAccess();
+		public string getmail;
+		public string getname;
+		public string getcmail;
+		public string getmobile;
+		public string getsex;
+		public string getphone;
+		public string getaddr;
+		public string getpasw;
+		public string getpost;
+		public string getland;
+		public string getfax;
+		public string getmoveid;
+
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			string sql="select * from userinfo where mail='"+Session["mail"].ToString().Replace("'","''")+"'";
+			System.Data.SqlClient.SqlDataReader ss=hsjdata.readrow(sql);
+			getmail=ss.GetValue(0).ToString();
+			getpasw=ss.GetValue(1).ToString();
+			getname=ss.GetValue(2).ToString();
+			getsex=ss.GetValue(3).ToString();
+			getcmail=ss.GetValue(4).ToString();
+			getmobile=ss.GetValue(5).ToString();
+			getphone=ss.GetValue(8).ToString()+" "+ss.GetValue(9).ToString()+" "+ss.GetValue(10).ToString()+" "+ss.GetValue(11).ToString();
+			getfax=ss.GetValue(12).ToString()+" "+ss.GetValue(13).ToString()+" "+ss.GetValue(14).ToString()+" "+ss.GetValue(15).ToString();
+			getland=ss.GetValue(16).ToString();
+			getaddr=ss.GetValue(17).ToString();
+			getpost=ss.GetValue(18).ToString();
+			getmoveid=ss.GetValue(19).ToString();
+			
+		}
+
+		#region Web Form 设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		///		设计器支持所需的方法 - 不要使用代码编辑器修改
+		///		此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+
+		}
+		#endregion
+	}
+}

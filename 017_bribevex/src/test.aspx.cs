@@ -1,0 +1,61 @@
+namespace bribevex
+{
+	using System;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+
+	/// <summary>
+	///		Summary description for DropdownTestPage.
+	/// </summary>
+	public class DropdownTestPage : System.Web.UI.Page
+	{
+		protected System.Web.UI.WebControls.DropDownList CountryDropdown;
+		protected System.Web.UI.WebControls.Button Button1;
+	
+
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			
+		}
+
+		#region Web Form 设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		///		设计器支持所需的方法 - 不要使用代码编辑器修改
+		///		此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Button1.Click += new System.EventHandler(this.Button1_Click);
+			this.Load += new System.EventHandler(this.Page_Load);
+
+		}
+		#endregion
+
+		
+
+		private void ImageButton1_Click(object sender, System.Web.UI.ImageClickEventArgs e)
+		{
+			Response.Redirect(@"reg.aspx");
+		}
+
+		private void Button1_Click(object sender, System.EventArgs e)
+		{
+			if (CountryDropdown.Items.Count==0)
+				Button1.Text="no";
+			else
+				Button1.Text="yes";
+
+		}
+
+	}
+}

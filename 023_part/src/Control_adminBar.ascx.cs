@@ -1,0 +1,42 @@
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using Talradex.Users;
+
+public partial class ControlAdminBar : UserControl
+{
+    public void Page_Load()
+    {
+        myConst = new Talradex.Consts.MyConst(MapPath(""));
+        Users user = NewUser();
+        this.userclass = user.Class;
+    }
+
+    private Users NewUser()
+    {
+        HttpCookie cookieUsername = Request.Cookies["username"];
+        HttpCookie cookiePW = Request.Cookies["password"];
+        string username;
+        string pw;
+        if (cookieUsername == null)
+            username = "";
+        else
+            username = cookieUsername.Value;
+        if (cookiePW == null)
+            pw = "";
+        else
+            pw = cookiePW.Value;
+
+        Users user;
+        if (myConst.SqlVersion)
+            user = new Users(username, pw, myConst.SqlConnString);
+        else
+            user = new Users(username, pw, myConst.MdbConnString);
+        return user;
+    }
+
+    public ControlAdminBar()
+    {
+        this.userclass = 0;
+    }
+}

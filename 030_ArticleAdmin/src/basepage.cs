@@ -1,0 +1,35 @@
+using Article.Admin;
+using Talradex.Users;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using Microsoft.VisualBasic;
+
+namespace Article.Admin
+{
+    public class BasePage : System.Web.UI.Page
+    {
+        #region 验证用户
+        public Users NewUser()
+        {
+            string username;
+            string password;
+            HttpCookie usernameCookie = Request.Cookies["username"];
+            HttpCookie passwordCookie = Request.Cookies["password"];
+            if (null == usernameCookie)
+                username = "";
+            else
+                username = usernameCookie.Value;
+            if (null == passwordCookie)
+                password = "";
+            else
+                password = passwordCookie.Value;
+
+            Users user = new Users(username, password, myConst.ConnString);
+            return user;
+        } 
+        #endregion
+    }
+}

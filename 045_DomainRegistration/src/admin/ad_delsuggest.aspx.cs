@@ -1,0 +1,32 @@
+using System;
+using System.Data.SqlClient;
+using System.Web.UI;
+
+namespace DomainRegistration.admin;
+
+public class ad_delsuggest : Page
+{
+    private void Page_Load(object sender, EventArgs e)
+    {
+        var Conn = new SqlConnection("server=203.0.113.10;database=solnenor;uid=solnenor;pwd=YOUR_PASSWORD");
+        Conn.Open();
+        var sqlstr = "delete from suggestion where id=@id";
+        var Comm = new SqlCommand(sqlstr, Conn);
+        Comm.Parameters.AddWithValue("@id", Request["id"].ToString());
+        Comm.ExecuteNonQuery();
+        Comm.Dispose();
+        Conn.Close();
+        Response.Redirect("009.aspx");
+    }
+
+    protected override void OnInit(EventArgs e)
+    {
+        InitializeComponent();
+        base.OnInit(e);
+    }
+
+    private void InitializeComponent()
+    {
+        Load += new EventHandler(Page_Load);
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+
+namespace DomainRegistration {
+	public class buy : System.Web.UI.Page {
+
+		private void Page_Load(object sender, System.EventArgs e) {
+			if(Session["total"] == null)
+				Session["total"] = 0;
+
+			int total = Convert.ToInt16(Session["total"]) + 1;
+
+			string id = "";
+			bool NotFound = true;
+			
+			id = Request["id"].ToString();
+			
+			for(int i = 0; i <= total; i++)
+			{
+				if(Session["id" + i.ToString()] != null && Session["id" + i.ToString()].ToString() == id)
+				{
+					int thenum = (int)Session["num" + i.ToString()] + 1;
+					Session["num" + i.ToString()] = thenum;
+					
+					NotFound = false;
+					break;
+				}
+			}
+			
+			if(NotFound)
+			{
+				total++;
+				
+				Session["id" + Convert.ToString(total)] = id;
+				Session["num" + Convert.ToString(total)] = 1;
+			}
+		
+			
+			Session["total"] = total;
+			
+			Session["notonly"] = "yes";
+			
+			Response.Redirect("003.aspx");
+		}
+
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e) {
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent() {    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}
