@@ -12,6 +12,8 @@ namespace Talradex.Consts
         public readonly int PageSize;
 
         public readonly string ConnString;
+        public readonly string SqlConnString;
+        public readonly string GrayColor = "gray";
         public readonly int CacheTime;
 
         public readonly string UserID = "免费版";
@@ -38,6 +40,7 @@ namespace Talradex.Consts
             this.UploadType = dt.Rows[0]["上传文件类型"].ToString();
             this.Bullet = dt.Rows[0]["子弹图片"].ToString();
             this.ImgAlign = dt.Rows[0]["图片位置"].ToString();
+            this.SqlConnString = dt.Rows[0]["sql连接"].ToString();
             // The cache time is fixed at 60 and never read from the file.
             this.CacheTime = 60;
 

@@ -100,7 +100,7 @@ namespace bribevex
 							if (cookie.Value=="usa")
 								Response.Redirect ("index.aspx") ;
 							else
-								if (cookie.Value=="ura")
+								if (cookie.Value=="uro")
 									Response.Redirect ("index.aspx") ;
 								else
 
@@ -144,7 +144,7 @@ namespace bribevex
 				DateTime dd=DateTime.Now.AddHours(12);
 				cookieyn165.Expires=dd;	
 			}
-				cookieyn165.Value="ura";
+				cookieyn165.Value="uro";
 				Response.Cookies.Add(cookieyn165);
 				Response.Redirect ("index.aspx");
 		}

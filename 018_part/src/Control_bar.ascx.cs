@@ -29,7 +29,7 @@ public class ControlBar : System.Web.UI.UserControl
         if (myConst.SqlVersion)
             connString = myConst.SqlConnString;
         else
-            connString = myConst.MdbConnString;
+            connString = myConst.ConnString;
 
         //栏目列表
         if (Request.QueryString["ClassID"] != null)

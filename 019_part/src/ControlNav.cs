@@ -13,7 +13,7 @@ public class ControlNav : UserControl {
     void Page_Load() {
         myConst = new MyConst(MapPath(""));
         if (myConst.SqlVersion) connString = myConst.SqlConnString;
-        else connString = myConst.MdbConnString;
+        else connString = myConst.ConnString;
         NavList();
     }
 

@@ -13,7 +13,7 @@ public class ControlSearchBar : System.Web.UI.UserControl {
         // Runs per request, before any getter.
         myConst = new MyConst(MapPath(""));
         if (myConst.SqlVersion) connString = myConst.SqlConnString;
-        else connString = myConst.MdbConnString;
+        else connString = myConst.ConnString;
     }
 
     public string getSubcat() {

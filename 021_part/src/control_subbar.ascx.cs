@@ -16,7 +16,7 @@ public class ControlSubBar : System.Web.UI.UserControl {
     }
     private void Page_Load() {
         myConst = new Talradex.Consts.MyConst(base.MapPath(""));
-        if (myConst.SqlVersion) connString = myConst.SqlConnString; else connString = myConst.MdbConnString;
+        if (myConst.SqlVersion) connString = myConst.SqlConnString; else connString = myConst.ConnString;
         if (base.Request.QueryString["ClassID"] != null) ClassID = int.Parse(base.Request.QueryString["ClassID"]); else ClassID = 0;
         if (base.Request.QueryString["NclassID"] != null) NclassID = int.Parse(base.Request.QueryString["NclassID"]); else NclassID = 0;
         NclassList();

@@ -57,7 +57,7 @@ public class ControlTop : System.Web.UI.UserControl
     {
         myConst = new MyConst(MapPath(""));
         if (myConst.SqlVersion) connString = myConst.SqlConnString;
-        else connString = myConst.MdbConnString;
+        else connString = myConst.ConnString;
 
         // A ClassID or NclassID set by the hosting page wins; the query string is read only while
         // the field is still zero, and a non-numeric value makes int.Parse throw.

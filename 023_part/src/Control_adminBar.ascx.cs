@@ -31,7 +31,7 @@ public partial class ControlAdminBar : UserControl
         if (myConst.SqlVersion)
             user = new Users(username, pw, myConst.SqlConnString);
         else
-            user = new Users(username, pw, myConst.MdbConnString);
+            user = new Users(username, pw, myConst.ConnString);
         return user;
     }
 

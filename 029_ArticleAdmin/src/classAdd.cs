@@ -6,7 +6,7 @@ namespace Article.Admin {
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
 	using Talradex.Users;
-public class ClassAdd : Article.Admin.BasePage {
+public class ClassAdd : global::Article.Admin.BasePage {
 
 	public System.Web.UI.WebControls.Label myLabel;
 	public System.Web.UI.HtmlControls.HtmlForm MyForm;

@@ -11,6 +11,16 @@ namespace Article.Admin
 {
     public class BasePage : System.Web.UI.Page
     {
+        public Talradex.Consts.MyConst myConst;
+        public int userclass;
+        public Label CopyRight;
+
+        protected override void OnInit(System.EventArgs e)
+        {
+            myConst = new Talradex.Consts.MyConst(MapPath("~/" + Talradex.Data.DataBase.pagepath + "/data"));
+            base.OnInit(e);
+        }
+
         #region 验证用户
         public Users NewUser()
         {

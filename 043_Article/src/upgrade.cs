@@ -5,6 +5,8 @@ namespace Article {
     using System.Web.UI.HtmlControls;
 
     public class Upgrade : BasePage {
+        public Panel Over;
+        public Panel Readme;
 
         public void Page_Load(Object sender, EventArgs e) {
             myConst = new Talradex.Consts.MyConst(MapPath(""));

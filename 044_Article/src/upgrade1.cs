@@ -3,6 +3,8 @@ namespace Article
 	using System;
 	public class Upgrade1:BasePage
 	{
+		public System.Web.UI.WebControls.Panel Over;
+		public System.Web.UI.WebControls.Panel Readme;
 		public void Page_Load(Object sender,EventArgs e)
 		{
 			// Runs on every request, including the submit postback, so the notice is shown only

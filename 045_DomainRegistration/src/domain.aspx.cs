@@ -51,7 +51,7 @@ namespace DomainRegistration {
 				string[] r=new string[13];
 				int i;
 			
-				for (i=0;i<12;i++)
+				for (i=0;i<13;i++)
 				{
 					if (Request["r"+Convert.ToString(i)]!=null)
 					r[i]=Request["r"+Convert.ToString(i)];
@@ -60,7 +60,7 @@ namespace DomainRegistration {
 
 
 				string[] url=new string[13];
-				for (i=0;i<12;i++)
+				for (i=0;i<13;i++)
 				{
 					if (r[i]!=null && r[i]!="")
 					{
