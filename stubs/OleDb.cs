@@ -38,7 +38,7 @@ namespace System.Data.OleDb
 
 	public class OleDbDataReader : BridgeReader
 	{
-		internal OleDbDataReader(Mono.Data.Sqlite.SqliteDataReader inner) : base(inner)
+		internal OleDbDataReader(Mono.Data.Sqlite.SqliteCommand cmd) : base(cmd)
 		{
 		}
 	}
@@ -80,7 +80,7 @@ namespace System.Data.OleDb
 
 		public OleDbDataReader ExecuteReader()
 		{
-			return new OleDbDataReader(Build().ExecuteReader());
+			return new OleDbDataReader(Build());
 		}
 	}
 

@@ -41,7 +41,7 @@ namespace System.Data.SqlClient
 
 	public class SqlDataReader : BridgeReader
 	{
-		internal SqlDataReader(Mono.Data.Sqlite.SqliteDataReader inner) : base(inner)
+		internal SqlDataReader(Mono.Data.Sqlite.SqliteCommand cmd) : base(cmd)
 		{
 		}
 	}
@@ -78,7 +78,7 @@ namespace System.Data.SqlClient
 
 		public SqlDataReader ExecuteReader()
 		{
-			return new SqlDataReader(Build().ExecuteReader());
+			return new SqlDataReader(Build());
 		}
 	}
 

@@ -107,7 +107,7 @@ namespace Stubs.Sqlite
 
 		public object ExecuteScalar()
 		{
-			using (BridgeReader r = new BridgeReader(Build().ExecuteReader()))
+			using (BridgeReader r = new BridgeReader(Build()))
 				return r.Read() ? r.GetValue(0) : null;
 		}
 
@@ -138,7 +138,7 @@ namespace Stubs.Sqlite
 			bool wasClosed = c.Conn.State != ConnectionState.Open;
 			if (wasClosed) c.Conn.Open();
 			int n = 0;
-			using (BridgeReader r = new BridgeReader(c.Build().ExecuteReader()))
+			using (BridgeReader r = new BridgeReader(c.Build()))
 			{
 				for (int i = 0; i < r.FieldCount; i++)
 					if (!dt.Columns.Contains(r.GetName(i)))
@@ -157,17 +157,54 @@ namespace Stubs.Sqlite
 		}
 	}
 
-	/// <summary>Reads SQLite rows as Access / SQL Server gave them: int for integers, DateTime for date columns.</summary>
+	/// <summary>
+	/// Reads SQLite rows as Access / SQL Server gave them: int for integers, DateTime for date
+	/// columns. The rows are read at once, so a reader that the code leaves open holds no lock.
+	/// </summary>
 	public class BridgeReader : DbDataReader
 	{
-		private readonly SqliteDataReader inner;
+		private string[] names;
+		private string[] declared;
+		private Type[] types;
+		private readonly List<object[]> rows = new List<object[]>();
+		private int affected;
+		private int current = -1;
+		private bool closed;
 
-		public BridgeReader(SqliteDataReader inner)
+		public BridgeReader(SqliteCommand cmd)
 		{
-			this.inner = inner;
+			using (cmd)
+			using (SqliteDataReader inner = cmd.ExecuteReader())
+				Load(inner);
 		}
 
-		public override object GetValue(int i)
+		private void Load(SqliteDataReader inner)
+		{
+			int n = inner.FieldCount;
+			names = new string[n];
+			declared = new string[n];
+			types = new Type[n];
+			for (int i = 0; i < n; i++)
+			{
+				names[i] = inner.GetName(i);
+				declared[i] = inner.GetDataTypeName(i);
+			}
+			while (inner.Read())
+			{
+				object[] row = new object[n];
+				for (int i = 0; i < n; i++)
+				{
+					row[i] = Value(inner, i);
+					if (types[i] == null && row[i] != DBNull.Value) types[i] = row[i].GetType();
+				}
+				rows.Add(row);
+			}
+			for (int i = 0; i < n; i++)
+				if (types[i] == null) types[i] = Declared(inner, i);
+			affected = inner.RecordsAffected;
+		}
+
+		private static object Value(SqliteDataReader inner, int i)
 		{
 			object v;
 			try
@@ -188,27 +225,35 @@ namespace Stubs.Sqlite
 			return v;
 		}
 
-		public override Type GetFieldType(int i)
+		private static Type Declared(SqliteDataReader inner, int i)
 		{
-			Type t = inner.GetFieldType(i);
-			return t == typeof(long) ? typeof(int) : t;
+			try
+			{
+				Type t = inner.GetFieldType(i);
+				return t == typeof(long) ? typeof(int) : t;
+			}
+			catch (Exception)
+			{
+				return typeof(string);
+			}
 		}
 
-		public override bool Read() { return inner.Read(); }
-		public override void Close() { inner.Close(); }
-		public override bool NextResult() { return inner.NextResult(); }
-		public override int FieldCount { get { return inner.FieldCount; } }
-		public override bool HasRows { get { return inner.HasRows; } }
-		public override bool IsClosed { get { return inner.IsClosed; } }
-		public override int RecordsAffected { get { return inner.RecordsAffected; } }
+		public override object GetValue(int i) { return rows[current][i]; }
+		public override Type GetFieldType(int i) { return types[i]; }
+		public override bool Read() { return ++current < rows.Count; }
+		public override void Close() { closed = true; }
+		public override bool NextResult() { return false; }
+		public override int FieldCount { get { return names.Length; } }
+		public override bool HasRows { get { return rows.Count > 0; } }
+		public override bool IsClosed { get { return closed; } }
+		public override int RecordsAffected { get { return affected; } }
 		public override int Depth { get { return 0; } }
 		public override object this[int i] { get { return GetValue(i); } }
 		public override object this[string name] { get { return GetValue(GetOrdinal(name)); } }
-		public override string GetName(int i) { return inner.GetName(i); }
-		public override int GetOrdinal(string name) { return inner.GetOrdinal(name); }
-		public override string GetDataTypeName(int i) { return inner.GetDataTypeName(i); }
-		public override DataTable GetSchemaTable() { return inner.GetSchemaTable(); }
-		public override bool IsDBNull(int i) { return inner.IsDBNull(i); }
+		public override string GetName(int i) { return names[i]; }
+		public override string GetDataTypeName(int i) { return declared[i]; }
+		public override DataTable GetSchemaTable() { throw new NotSupportedException(); }
+		public override bool IsDBNull(int i) { return GetValue(i) == DBNull.Value; }
 		public override bool GetBoolean(int i) { return Convert.ToBoolean(GetValue(i)); }
 		public override byte GetByte(int i) { return Convert.ToByte(GetValue(i)); }
 		public override char GetChar(int i) { return Convert.ToChar(GetValue(i)); }
@@ -216,14 +261,21 @@ namespace Stubs.Sqlite
 		public override decimal GetDecimal(int i) { return Convert.ToDecimal(GetValue(i)); }
 		public override double GetDouble(int i) { return Convert.ToDouble(GetValue(i)); }
 		public override float GetFloat(int i) { return Convert.ToSingle(GetValue(i)); }
-		public override Guid GetGuid(int i) { return inner.GetGuid(i); }
+		public override Guid GetGuid(int i) { return (Guid)GetValue(i); }
 		public override short GetInt16(int i) { return Convert.ToInt16(GetValue(i)); }
 		public override int GetInt32(int i) { return Convert.ToInt32(GetValue(i)); }
 		public override long GetInt64(int i) { return Convert.ToInt64(GetValue(i)); }
 		public override string GetString(int i) { return (string)GetValue(i); }
-		public override long GetBytes(int i, long o, byte[] b, int bo, int l) { return inner.GetBytes(i, o, b, bo, l); }
-		public override long GetChars(int i, long o, char[] b, int bo, int l) { return inner.GetChars(i, o, b, bo, l); }
+		public override long GetBytes(int i, long o, byte[] b, int bo, int l) { throw new NotSupportedException(); }
+		public override long GetChars(int i, long o, char[] b, int bo, int l) { throw new NotSupportedException(); }
 		public override IEnumerator GetEnumerator() { return new DbEnumerator(this); }
+
+		public override int GetOrdinal(string name)
+		{
+			for (int i = 0; i < names.Length; i++)
+				if (string.Equals(names[i], name, StringComparison.OrdinalIgnoreCase)) return i;
+			throw new IndexOutOfRangeException(name);
+		}
 
 		public override int GetValues(object[] values)
 		{

@@ -1,0 +1,62 @@
+using System.Net;
+using System.Text.RegularExpressions;
+
+namespace Tests;
+
+/// <summary>A browser of the sites: GET a page, post its form back with its hidden fields, keep cookies.</summary>
+public class Browser
+{
+    public const string Root = "http://127.0.0.1:8080";
+    public readonly CookieContainer Cookies = new();
+    private readonly HttpClient client;
+    public Uri Url;
+    public string Html;
+
+    public Browser()
+    {
+        client = new HttpClient(new HttpClientHandler { CookieContainer = Cookies });
+    }
+
+    public string Get(string path)
+    {
+        return Read(client.GetAsync(new Uri(new Uri(Root), path)).Result);
+    }
+
+    /// <summary>Posts the page's form back: its hidden fields, then the given fields (a button's name to click it).</summary>
+    public string Post(IDictionary<string, string> fields, IDictionary<string, string> files = null)
+    {
+        var values = new Dictionary<string, string>();
+        foreach (Match m in Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+            values[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
+        foreach (var f in fields) values[f.Key] = f.Value;
+        string action = WebUtility.HtmlDecode(Regex.Match(Html, "<form [^>]*action=\"([^\"]*)\"").Groups[1].Value);
+        HttpContent content;
+        if (files == null)
+            content = new FormUrlEncodedContent(values);
+        else
+        {
+            var multipart = new MultipartFormDataContent();
+            foreach (var v in values) multipart.Add(new StringContent(v.Value), v.Key);
+            foreach (var f in files) multipart.Add(new ByteArrayContent(System.Text.Encoding.UTF8.GetBytes("file " + f.Value)), f.Key, f.Value);
+            content = multipart;
+        }
+        return Read(client.PostAsync(new Uri(Url, action), content).Result);
+    }
+
+    public string Cookie(string name)
+    {
+        return Cookies.GetAllCookies().FirstOrDefault(c => c.Name == name)?.Value;
+    }
+
+    private string Read(HttpResponseMessage response)
+    {
+        Url = response.RequestMessage.RequestUri;
+        Html = response.Content.ReadAsStringAsync().Result;
+        if (!response.IsSuccessStatusCode)
+        {
+            string text = Regex.Replace(Html, "<style.*?</style>|<script.*?</script>|<[^>]+>", " ", RegexOptions.Singleline);
+            Assert.Fail(Url + " answered " + (int)response.StatusCode + ": " + Regex.Replace(text, @"\s+", " ")[..Math.Min(1500, text.Length)]);
+        }
+        return Html;
+    }
+}

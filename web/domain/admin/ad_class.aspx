@@ -1,0 +1,9 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="DomainRegistration.admin.ad_class" %>
+<html><head><title>文章分类</title></head>
+<body>
+<form runat="server">
+新分类 <asp:TextBox id="addclass" runat="server" /><br>
+<asp:ImageButton id="ImageButton1" ImageUrl="../images/submit.gif" AlternateText="添加" runat="server" />
+<a href="001.aspx">用户</a> | <a href="002.aspx">个性化需求</a> | <a href="003.aspx">订单</a> | <a href="004.aspx">汇款通知</a> | <a href="005.aspx">收款记录</a> | <a href="006.aspx">代理申请</a> | <a href="007.aspx">文章</a> | <a href="008.aspx">错误报告</a> | <a href="009.aspx">建议</a> | <a href="ad_class.aspx">文章分类</a> | <a href="ad_addarticle.aspx">添加文章</a> | <a href="ProductAddPage.aspx">添加产品</a> | <a href="ChangePasswordPage.aspx">修改密码</a>
+</form>
+</body></html>
