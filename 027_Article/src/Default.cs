@@ -46,7 +46,7 @@ namespace Article
 			}
 
 			int num = 0;			
-			myCommand.CommandText = "select top " + topNum + " articleID, title, article.classid, Aclass.class from Aclass inner join article on article.classid=Aclass.classid where headline<>0 and imgnews=0 order by articleid desc";
+			myCommand.CommandText = "select top " + topNum + " articleID, title, article.classid, Aclass.class from Aclass inner join article on article.classid=Aclass.classid where headline<>0 and article.imgnews=0 order by articleid desc";
 			myReader = myCommand.ExecuteReader();
 			while (myReader.Read())
 			{

@@ -1,0 +1,2 @@
+<%@ Control Language="C#" Inherits="ControlNav" %>
+<asp:Label id="NavLabel" runat="server" />

@@ -1,0 +1,2 @@
+<%@ Control Language="C#" Inherits="ControlTop" %>
+<asp:Label id="TopLabel" runat="server" />
