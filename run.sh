@@ -46,7 +46,7 @@ dotnet build sites.csproj -nologo -v q
 case "${1:-start}" in
   start)
     fresh=0; create_databases; start_services
-    echo "news site:   http://127.0.0.1:8080/article/news/default.aspx (admin: http://127.0.0.1:8080/article/admin/login.aspx)"
+    echo "news site:   http://127.0.0.1:8080/article/news/default.aspx (admin: http://127.0.0.1:8080/article/admin/Login.aspx)"
     echo "shop:        http://127.0.0.1:8080/bribevex/index1.aspx"
     echo "domain site: http://127.0.0.1:8080/domain/index.aspx"
     wait ;;

@@ -82,11 +82,6 @@ namespace Article.Admin
 				_comm.ExecuteNonQuery();
 				_comm.CommandText="update const set articleNum=articleNum-1";
 				_comm.ExecuteNonQuery();
-				if(imgNews)
-				{
-					_comm.CommandText="update const set imgNewsNum=imgNewsNum-1";
-					_comm.ExecuteNonQuery();
-				}
 			}
 			else
 				rs.Close();
