@@ -32,7 +32,7 @@ pids=()
 stop_services() { for p in "${pids[@]}"; do kill "$p" 2>/dev/null || true; done; wait 2>/dev/null || true; }
 
 start_services() {
-  mkdir -p "$run/tmp" "$run/mail" web/article/news/upload web/bribevex/temp web/bribevex/admin/pic
+  mkdir -p "$run/tmp" "$run/mail/tmp" "$run/mail/new" "$run/mail/cur" web/article/news/upload web/bribevex/temp web/bribevex/admin/pic
   /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:25 -c aiosmtpd.handlers.Mailbox "$run/mail" & pids+=($!)
   /usr/bin/python3 stubs/registry.py 127.0.0.1 8081 stubs/registered.txt & pids+=($!)
   fastcgi-mono-server4 --printlog /socket=tcp:127.0.0.1:9000 \

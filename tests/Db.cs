@@ -15,7 +15,7 @@ public static class Db
     {
         var psi = new ProcessStartInfo("/usr/bin/python3") { RedirectStandardOutput = true, RedirectStandardError = true };
         psi.ArgumentList.Add("-c");
-        psi.ArgumentList.Add("import sqlite3,sys\nc=sqlite3.connect(sys.argv[1])\nr=c.execute(sys.argv[2],sys.argv[3:]).fetchall()\nc.commit()\nprint('\\n'.join('|'.join(map(str,x)) for x in r))");
+        psi.ArgumentList.Add("import sqlite3,sys\nc=sqlite3.connect(sys.argv[1])\nr=c.execute(sys.argv[2],[int(a) if a.lstrip('-').isdigit() else a for a in sys.argv[3:]]).fetchall()\nc.commit()\nprint('\\n'.join('|'.join(map(str,x)) for x in r))");
         psi.ArgumentList.Add(Path.Combine(Root, file));
         psi.ArgumentList.Add(sql);
         foreach (var a in args) psi.ArgumentList.Add(a.ToString());

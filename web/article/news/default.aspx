@@ -10,8 +10,6 @@
 <b>分类导航</b><br><news:Nav runat="server" />
 <b>最新新闻</b><br><news:Top TopType="new" TopNum="10" Length="16" runat="server" />
 <b>热门新闻</b><br><news:Top TopType="hot" TopNum="10" Length="16" runat="server" />
-<b>今日热门</b><br><news:Top TopType="dayhot" TopNum="10" Length="16" runat="server" />
-<b>本周热门</b><br><news:Top TopType="weekhot" TopNum="10" Length="16" runat="server" />
 </td><td valign="top">
 <news:SearchBar runat="server" />
 <h4><img src="pic/headline.gif"> 头条新闻</h4>
