@@ -29,7 +29,7 @@ public class Browser
         foreach (Match m in Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
             values[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
         foreach (var f in fields) values[f.Key] = f.Value;
-        string action = WebUtility.HtmlDecode(Regex.Match(Html, "<form [^>]*action=\"([^\"]*)\"").Groups[1].Value);
+        string action = WebUtility.HtmlDecode(Regex.Match(Html, "<form method=\"post\" action=\"([^\"]*)\"").Groups[1].Value);
         HttpContent content;
         if (files == null)
             content = new FormUrlEncodedContent(values);
@@ -41,6 +41,16 @@ public class Browser
             content = multipart;
         }
         return Read(client.PostAsync(new Uri(Url, action), content).Result);
+    }
+
+    /// <summary>Clicks a link button (a grid's command) whose text follows the row text, as __doPostBack does.</summary>
+    public string PostBack(string rowText, string linkText, IDictionary<string, string> fields = null)
+    {
+        int row = Html.IndexOf(rowText);
+        Assert.True(row >= 0, rowText + " not in " + Html);
+        var link = Regex.Match(Html[row..], "__doPostBack\\(&#39;([^&]+)&#39;,&#39;&#39;\\)\">" + Regex.Escape(linkText) + "<");
+        var values = new Dictionary<string, string>(fields ?? new Dictionary<string, string>()) { ["__EVENTTARGET"] = link.Groups[1].Value };
+        return Post(values);
     }
 
     public string Cookie(string name)

@@ -28,8 +28,11 @@
 string ParentOf(string nclassID)
 {
 	foreach (DataGridItem item in MyDataGrid.Items)
-		if (MyDataGrid.DataKeys[item.ItemIndex].ToString() == nclassID)
-			return ClassID.Items.FindByText(item.Cells[1].Text).Value;
+	{
+		ListItem parent = ClassID.Items.FindByText(item.Cells[1].Text);
+		if (MyDataGrid.DataKeys[item.ItemIndex].ToString() == nclassID && parent != null)
+			return parent.Value;
+	}
 	return null;
 }
 </script>
