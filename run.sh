@@ -7,6 +7,7 @@ cd "$(dirname "$0")"
 top=$PWD
 run=$top/.run
 export MONO_IOMAP=all
+export FONTCONFIG_FILE=$top/host/fonts.conf
 
 # schema script -> database file
 databases=(
@@ -32,7 +33,7 @@ pids=()
 stop_services() { for p in "${pids[@]}"; do kill "$p" 2>/dev/null || true; done; wait 2>/dev/null || true; }
 
 start_services() {
-  mkdir -p "$run/tmp" "$run/mail/tmp" "$run/mail/new" "$run/mail/cur" web/article/news/upload web/bribevex/temp web/bribevex/admin/pic
+  mkdir -p "$run/tmp" "$run/mail/tmp" "$run/mail/new" "$run/mail/cur" web/article/news/upload web/bribevex/temp web/bribevex/admin/big web/bribevex/admin/small web/bribevex/admin/mini web/bribevex/admin/style
   /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:25 -c aiosmtpd.handlers.Mailbox "$run/mail" & pids+=($!)
   /usr/bin/python3 stubs/registry.py 127.0.0.1 8081 stubs/registered.txt & pids+=($!)
   fastcgi-mono-server4 --printlog /socket=tcp:127.0.0.1:9000 \

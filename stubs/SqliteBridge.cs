@@ -347,7 +347,7 @@ namespace Stubs.Sqlite
 			return sql.Length;
 		}
 
-		// "insert into T values(…)" that leaves out T's identity column
+		// "insert into T values(…)" that leaves out T's identity column (its primary key)
 		private static string InsertWithoutIdentity(string sql, SqliteConnection conn)
 		{
 			Match m = Regex.Match(sql, @"^\s*insert\s+into\s+(\w+)\s+values\s*\(", I);
@@ -366,14 +366,19 @@ namespace Stubs.Sqlite
 				else if (c == ',' && depth == 0) values++;
 			}
 			List<string> columns = new List<string>();
+			string identity = null;
 			using (SqliteCommand cmd = conn.CreateCommand())
 			{
 				cmd.CommandText = "pragma table_info(" + m.Groups[1].Value + ")";
 				using (SqliteDataReader r = cmd.ExecuteReader())
-					while (r.Read()) columns.Add(r.GetString(1));
+					while (r.Read())
+					{
+						columns.Add(r.GetString(1));
+						if (Convert.ToInt32(r.GetValue(5)) > 0) identity = r.GetString(1);
+					}
 			}
-			if (columns.Count != values + 1) return sql;
-			columns.RemoveAt(0);
+			if (columns.Count != values + 1 || identity == null) return sql;
+			columns.Remove(identity);
 			return sql.Substring(0, m.Index) + "insert into " + m.Groups[1].Value + " (" + string.Join(",", columns.ToArray()) + ") values(" + sql.Substring(m.Index + m.Length);
 		}
 	}

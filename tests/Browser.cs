@@ -53,6 +53,21 @@ public class Browser
         return Post(values);
     }
 
+    /// <summary>Reads the page's captcha image (Image1) as a person would, with tesseract.</summary>
+    public string Captcha()
+    {
+        string src = Regex.Match(Html, "<img id=\"Image1\" src=\"([^\"]+)\"").Groups[1].Value.Replace('\\', '/');
+        string file = Path.GetTempFileName();
+        File.WriteAllBytes(file, client.GetByteArrayAsync(new Uri(Url, src)).Result);
+        var psi = new System.Diagnostics.ProcessStartInfo("tesseract") { RedirectStandardOutput = true, RedirectStandardError = true };
+        foreach (var a in new[] { file, "-", "--psm", "7", "-c", "tessedit_char_whitelist=0123456789" }) psi.ArgumentList.Add(a);
+        using var p = System.Diagnostics.Process.Start(psi);
+        string text = p.StandardOutput.ReadToEnd().Trim();
+        p.WaitForExit();
+        File.Delete(file);
+        return text;
+    }
+
     public string Cookie(string name)
     {
         return Cookies.GetAllCookies().FirstOrDefault(c => c.Name == name)?.Value;

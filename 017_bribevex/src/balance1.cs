@@ -49,7 +49,7 @@ namespace bribevex
 				Font font = new Font("Georgia",16);
 				PointF pf=new PointF(1,1);
 				grap.DrawString(getnum1.ToString(),font,Brushes.Black,pf);
-				bm.Save(@"E:\bribevex\temp\temp"+getnum2+".gif",System.Drawing.Imaging.ImageFormat.Gif);
+				bm.Save(Server.MapPath("temp/temp"+getnum2+".gif"),System.Drawing.Imaging.ImageFormat.Gif);
 				this.Image1.ImageUrl="temp\\temp"+getnum2+".gif";
 				grap.Dispose();
 				bm.Dispose();

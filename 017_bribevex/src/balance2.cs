@@ -53,9 +53,15 @@ namespace bribevex
 		/// </summary>
 		private void InitializeComponent()
 		{    
+			this.ImageButton1.Click += new System.Web.UI.ImageClickEventHandler(this.ImageButton1_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 
 		}
 		#endregion
+
+		private void ImageButton1_Click(object sender, System.Web.UI.ImageClickEventArgs e)
+		{
+			Response.Redirect("balance3.aspx");
+		}
 	}
 }

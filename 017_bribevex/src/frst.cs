@@ -102,7 +102,7 @@ namespace bribevex
 				else if(ckothers.Value=="jp")
 				{
 					str=getstr("pricejp");
-					Session["cionkindl"]="￥";
+					Session["cionkindl"]="¥";
 				}
 					
 			}

@@ -274,7 +274,7 @@ namespace bribevex
 				this.bigkind.DataTextField="name";
 				this.bigkind.DataValueField="name";
 				this.bigkind.DataBind();
-				bigkind.SelectedItem.Text="---所有分类---";
+				bigkind.SelectedIndex=bigkind.Items.Count-1;
 
 				//本站记数的登录者
 				HttpCookie ck=new HttpCookie("www.solnenor.com/identy");

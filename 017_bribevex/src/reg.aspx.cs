@@ -72,7 +72,7 @@ namespace bribevex
 				Font f=new Font("Georgia",16);
 				PointF pp=new PointF(1,1);
 				g.DrawString(getnum1.ToString(),f,Brushes.Black,pp);
-				image.Save(@"E:\bribevex\temp\temp"+a.ToString()+".gif",System.Drawing.Imaging.ImageFormat.Gif);
+				image.Save(Server.MapPath("temp/temp"+a.ToString()+".gif"),System.Drawing.Imaging.ImageFormat.Gif);
 				Image1.ImageUrl=@"temp\temp"+a.ToString()+".gif";
 				g.Dispose();
 				image.Dispose();

@@ -108,7 +108,6 @@ namespace bribevex.admin
 				string wid=Request["id"].ToString();
 				sql="select * from ware where wareid='"+sqlstr(wid)+"'";
 				System.Data.SqlClient.SqlDataReader sdr=hsjdata.readrow(sql);
-				bigpic.Value=sdr.GetValue(0).ToString();
 				wareid.Value=sdr.GetValue(3).ToString();
 				name.Value=sdr.GetValue(4).ToString();
 				ename.Value=sdr.GetValue(5).ToString();
