@@ -11,6 +11,9 @@ SERVED = {".com", ".net", ".org", ".com.cn", ".net.cn", ".org.cn", ".info", ".bi
 
 
 class Check(BaseHTTPRequestHandler):
+    def log_message(self, format, *args):
+        pass
+
     def do_GET(self):
         query = parse_qs(urlsplit(self.path).query)
         name = query.get("domain", [""])[0].lower()

@@ -37,7 +37,13 @@ public class Browser
         {
             var multipart = new MultipartFormDataContent();
             foreach (var v in values) multipart.Add(new StringContent(v.Value), v.Key);
-            foreach (var f in files) multipart.Add(new ByteArrayContent(System.Text.Encoding.UTF8.GetBytes("file " + f.Value)), f.Key, f.Value);
+            foreach (var f in files)
+            {
+                // an empty name is a file input left empty, sent as a browser sends it
+                var file = new ByteArrayContent(f.Value == "" ? [] : System.Text.Encoding.UTF8.GetBytes("file " + f.Value));
+                file.Headers.ContentDisposition = new System.Net.Http.Headers.ContentDispositionHeaderValue("form-data") { Name = "\"" + f.Key + "\"", FileName = "\"" + f.Value + "\"" };
+                multipart.Add(file);
+            }
             content = multipart;
         }
         return Read(client.PostAsync(new Uri(Url, action), content).Result);
