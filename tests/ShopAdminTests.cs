@@ -102,6 +102,8 @@ public class ShopAdminTests
     [Fact]
     public void ModifyingAWareSavesItsFormAgain()
     {
+        // modware writes the ware's kind over the first category's text, so the ware's own category must not be first
+        Db.Run(Db.Shop, "insert into bigkind (name, lge) values (?, '中文')", News.Unique("首类"));
         var (big, small) = Kinds();
         string wareid = News.Unique("M");
         Db.Run(Db.Shop, "insert into ware (bigpic, wareid, name, kind, price) values ('big/1.gif', ?, '原名', ?, 5)", wareid, small);
