@@ -22,6 +22,15 @@ public class Browser
         return Read(client.GetAsync(new Uri(new Uri(Root), path)).Result);
     }
 
+    /// <summary>The fields of a click on an image button (name.x, name.y) with the given fields.</summary>
+    public static Dictionary<string, string> Click(string button, params (string, string)[] fields)
+    {
+        var d = fields.ToDictionary(f => f.Item1, f => f.Item2);
+        d[button + ".x"] = "1";
+        d[button + ".y"] = "1";
+        return d;
+    }
+
     /// <summary>Posts the page's form back: its hidden fields, then the given fields (a button's name to click it).</summary>
     public string Post(IDictionary<string, string> fields, IDictionary<string, string> files = null)
     {

@@ -1,15 +1,9 @@
+using static Tests.Browser;
+
 namespace Tests;
 
 public class DomainTests
 {
-    private static Dictionary<string, string> Click(string button, params (string, string)[] fields)
-    {
-        var d = fields.ToDictionary(f => f.Item1, f => f.Item2);
-        d[button + ".x"] = "1";
-        d[button + ".y"] = "1";
-        return d;
-    }
-
     private static string AddMember(string level)
     {
         string account = "m" + Guid.NewGuid().ToString("N")[..8];
@@ -154,14 +148,6 @@ public class DomainTests
 
 public class DomainAdminTests
 {
-    private static Dictionary<string, string> Click(string button, params (string, string)[] fields)
-    {
-        var d = fields.ToDictionary(f => f.Item1, f => f.Item2);
-        d[button + ".x"] = "1";
-        d[button + ".y"] = "1";
-        return d;
-    }
-
     private static Browser SignIn()
     {
         var b = new Browser();

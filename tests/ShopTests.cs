@@ -1,16 +1,10 @@
+using static Tests.Browser;
+
 namespace Tests;
 
 public class ShopTests
 {
     private const string Site = "/bribevex/";
-
-    private static Dictionary<string, string> Click(string button, params (string, string)[] fields)
-    {
-        var d = fields.ToDictionary(f => f.Item1, f => f.Item2);
-        d[button + ".x"] = "1";
-        d[button + ".y"] = "1";
-        return d;
-    }
 
     /// <summary>A visitor who picked a region on index1 and is on the home page.</summary>
     private static Browser Visitor(string regionButton = "Button1")
