@@ -53,5 +53,6 @@ case "${1:-start}" in
     wait ;;
   test)
     fresh=1; create_databases; start_services
-    MAILDIR="$run/mail" dotnet test tests/tests.csproj -nologo ;;
+    MAILDIR="$run/mail" dotnet test tests/tests.csproj -nologo | tee "$run/test.log"
+    sed -n 's/.*Failed: *\([0-9]*\), Passed: *\([0-9]*\).*/\2 passed, \1 failed/p' "$run/test.log" ;;
 esac

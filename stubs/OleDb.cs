@@ -10,17 +10,13 @@ namespace System.Data.OleDb
 	public class OleDbConnection : BridgeConnection
 	{
 		public OleDbConnection(string connectionString)
-			: base(connectionString, Path.GetFullPath(Part(connectionString, "Data Source").Replace('\\', '/')))
+			: base(Path.GetFullPath(Part(connectionString, "Data Source").Replace('\\', '/')))
 		{
 		}
 	}
 
 	public class OleDbParameter : BridgeParameter
 	{
-		public OleDbParameter()
-		{
-		}
-
 		public OleDbParameter(string name, object value) : base(name, value)
 		{
 		}
@@ -49,11 +45,6 @@ namespace System.Data.OleDb
 
 		public OleDbCommand()
 		{
-		}
-
-		public OleDbCommand(string sql)
-		{
-			CommandText = sql;
 		}
 
 		public OleDbCommand(string sql, OleDbConnection conn)

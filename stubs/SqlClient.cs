@@ -12,7 +12,7 @@ namespace System.Data.SqlClient
 	public class SqlConnection : BridgeConnection
 	{
 		public SqlConnection(string connectionString)
-			: base(connectionString, Path.Combine(HttpRuntime.AppDomainAppPath, "App_Data", Part(connectionString, "Initial Catalog", "database")))
+			: base(Path.Combine(HttpRuntime.AppDomainAppPath, "App_Data", Part(connectionString, "Initial Catalog", "database")))
 		{
 		}
 	}
@@ -49,10 +49,6 @@ namespace System.Data.SqlClient
 	public class SqlCommand : BridgeCommand
 	{
 		public readonly SqlParameterCollection Parameters = new SqlParameterCollection();
-
-		public SqlCommand()
-		{
-		}
 
 		public SqlCommand(string sql, SqlConnection conn)
 		{

@@ -15,14 +15,12 @@ using Mono.Data.Sqlite;
 
 namespace Stubs.Sqlite
 {
-	public abstract class BridgeConnection : IDisposable
+	public abstract class BridgeConnection
 	{
 		internal SqliteConnection Inner;
-		public string ConnectionString;
 
-		protected BridgeConnection(string connectionString, string file)
+		protected BridgeConnection(string file)
 		{
-			ConnectionString = connectionString;
 			Inner = new SqliteConnection("Data Source=" + file);
 		}
 
@@ -39,11 +37,6 @@ namespace Stubs.Sqlite
 		public void Close()
 		{
 			Inner.Close();
-		}
-
-		public void Dispose()
-		{
-			Inner.Dispose();
 		}
 
 		internal static string Part(string connectionString, params string[] keys)
@@ -65,10 +58,6 @@ namespace Stubs.Sqlite
 	{
 		public string ParameterName;
 		public object Value;
-
-		public BridgeParameter()
-		{
-		}
 
 		public BridgeParameter(string name, object value)
 		{
