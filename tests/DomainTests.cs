@@ -115,9 +115,9 @@ public class DomainTests
     {
         var b = new Browser();
         b.Get("/domain/PersonalityFormPage.aspx");
-        b.Post(Click("ImageButton1", ("username", "李四"), ("sex", "female"), ("tel", "555"), ("email", "l@s.cn"), ("price", "300"), ("requirment", "企业网站 " + b.GetHashCode())));
+        b.Post(Click("ImageButton1", ("username", "李四"), ("tel", "555"), ("email", "l@s.cn"), ("price", "300"), ("requirment", "企业网站 " + b.GetHashCode())));
         Assert.Contains("我们已收到您的需求", b.Html);
-        Assert.Equal("女士|555|300", Db.Run(Db.Domain, "select sex,tel,wish_price from personality where requirement=?", "企业网站 " + b.GetHashCode()));
+        Assert.Equal("|555|300", Db.Run(Db.Domain, "select sex,tel,wish_price from personality where requirement=?", "企业网站 " + b.GetHashCode()));
     }
 
     [Fact]

@@ -1,3 +1,6 @@
+using System.Net;
+using System.Text.RegularExpressions;
+
 namespace Tests;
 
 public class NewsAdminTests
@@ -211,7 +214,10 @@ public class NewsAdminTests
             var b = SignIn();
             b.Get(Admin + "Config.aspx");
             Assert.Contains("value=\"20\"", b.Html);
-            b.Post(new Dictionary<string, string> { ["pageSize"] = "2", ["uploadPath"] = "../news/upload", ["uploadType"] = "gif,jpg", ["bulletPic"] = "", ["picAlign"] = "right", ["sqlConn"] = "", ["css"] = "body { color: navy; }", ["Save"] = "保存设置" });
+            // the bullet field as rendered, which holds markup
+            string bullet = WebUtility.HtmlDecode(Regex.Match(b.Html, "value=\"([^\"]*)\" name=\"bulletPic\"").Groups[1].Value);
+            Assert.StartsWith("<img", bullet);
+            b.Post(new Dictionary<string, string> { ["pageSize"] = "2", ["uploadPath"] = "../news/upload", ["uploadType"] = "gif,jpg", ["bulletPic"] = bullet, ["picAlign"] = "right", ["sqlConn"] = "", ["css"] = "body { color: navy; }", ["Save"] = "保存设置" });
             Assert.Contains("navy", File.ReadAllText(Path.Combine(Db.Root, "web/article/news/style.css")));
             string list = new Browser().Get("/article/news/list.aspx?ClassID=" + c);
             list = list[..list.IndexOf("本类最新")];

@@ -13,6 +13,5 @@
 <asp:DropDownList id="bigkind" runat="server" />
 <asp:DropDownList id="dp2" runat="server" />
 <asp:ImageButton id="ImageButton3" ImageUrl="images/imagebutton3.gif" AlternateText="搜索" runat="server" />
-<br><a href="index1.aspx">选择地区</a> | <a href="shopping.aspx">购物车</a>
 </form>
 </body></html>

@@ -2,5 +2,5 @@
 <html><head><title>会员中心</title></head>
 <body>
 <h3>会员中心</h3>
-欢迎您，<%= HttpUtility.HtmlEncode(Convert.ToString(Session["mail"])) %>！<a href="index.aspx">返回首页</a> | <a href="shopping.aspx">购物车</a>
+欢迎您，<%= HttpUtility.HtmlEncode(Convert.ToString(Session["mail"])) %>！<a href="index.aspx">返回首页</a>
 </body></html>
