@@ -38,7 +38,7 @@ public class Browser
         foreach (Match m in Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
             values[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
         foreach (var f in fields) values[f.Key] = f.Value;
-        string action = WebUtility.HtmlDecode(Regex.Match(Html, "<form method=\"post\" action=\"([^\"]*)\"").Groups[1].Value);
+        string action = WebUtility.HtmlDecode(Regex.Match(Html, "<form[^>]*method=\"post\" action=\"([^\"]*)\"").Groups[1].Value);
         HttpContent content;
         if (files == null)
             content = new FormUrlEncodedContent(values);

@@ -110,6 +110,8 @@ public class NewsAdminTests
     public void UploadTakesAllowedTypesOnly()
     {
         var b = SignIn();
+        // the upload window writes into the article form by its name
+        Assert.Contains("<form name=\"myForm\"", b.Get(Admin + "ArticleAdd.aspx"));
         b.Get(Admin + "Upload.aspx");
         b.Post(new Dictionary<string, string> { ["addto"] = "img", ["aboutfile"] = "", ["Submit"] = "上传" }, new Dictionary<string, string> { ["myFile"] = "note.txt" });
         string saved = System.Text.RegularExpressions.Regex.Match(b.Html, @"\.\./news/upload/\d+\.txt").Value;
@@ -247,6 +249,7 @@ public class NewsAdminTests
         b.Get(Admin + "User.aspx");
         Assert.Contains("新闻管理员", b.Html);
         b.PostBack(">" + user + "<", "删除");
+        Assert.DoesNotContain(">" + user + "<", b.Html);
         Assert.Equal("0", Db.Run(Db.News, "select count(*) from admin where username=?", user));
 
         Db.Run(Db.News, "insert into admin (username, password, flag) values (?, 'old', 1)", boss);

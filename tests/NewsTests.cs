@@ -1,3 +1,5 @@
+using System.Text.RegularExpressions;
+
 namespace Tests;
 
 public class NewsTests
@@ -77,6 +79,7 @@ public class NewsTests
         b.Get(Site + "remark.aspx?ID=" + id);
         b.Post(new Dictionary<string, string> { ["UserName"] = "读者", ["Body"] = "说得好", ["Face"] = "2", ["Submit"] = "发表评论" });
         Assert.Equal("21", Db.Run(Db.News, "select remarkNum from article where articleID=?", id));
+        Assert.Single(Regex.Matches(b.Html, ">首页<"));
         string html = b.Get(Site + "remark.aspx?ID=" + id);
         Assert.Contains("说得好", html);
         Assert.Contains("pic/face2.gif", html);
@@ -95,6 +98,10 @@ public class NewsTests
         Assert.Contains(t + "21", html);
         Assert.DoesNotContain(t + "1<", html);
         Assert.Contains(t + "1<", b.Get(Site + "search.aspx?keyword=" + t + "&where=title&ClassID=" + c + "&page=2"));
+        // the search bar's form as rendered, with all categories and subcategories
+        string bar = b.Get(Site + "default.aspx");
+        string all = Regex.Match(bar, "<option value=\"([^\"]*)\">全部分类").Groups[1].Value, allSub = Regex.Match(bar, "<option value=\"([^\"]*)\">全部小类").Groups[1].Value;
+        Assert.Contains(t + "21", b.Get(Site + "search.aspx?keyword=" + t + "&where=title&ClassID=" + all + "&NclassID=" + allSub));
         Assert.Contains("没 有 搜 索 到", b.Get(Site + "search.aspx?keyword=" + t + "&where=content"));
         Assert.Contains("您没有填写搜索关健字，请重新搜索！", b.Get(Site + "search.aspx?keyword="));
     }
@@ -165,6 +172,8 @@ public class NewsTests
         Assert.Contains(t + "3", js);
         Assert.DoesNotContain(t + "2", js);
         Assert.Contains(cls, js);
+        string link = Regex.Match(js, @"http://[^\\""' ]+show\.aspx\?ID=\d+").Value;
+        Assert.Contains(t + "4", new Browser().Get(link));
     }
 
     [Fact]

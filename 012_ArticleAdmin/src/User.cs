@@ -96,6 +96,7 @@ namespace Article.Admin
 				myCmdOleDb.ExecuteNonQuery();
 				myConn.Close();
                 myLabel.Text="<br>删除成功！";
+				BindGrid();
 			}
 			catch
 			{

@@ -42,7 +42,7 @@ namespace Article
 			StringBuilder b = new StringBuilder();
 			int osNum=0;
 
-			URL="http://"+Request.Url.Host+Request.Url.AbsolutePath;
+			URL="http://"+Request.Url.Authority+Request.Url.AbsolutePath;
 			// Strips "js.aspx" so the links point at sibling pages in the same folder; IndexOf is
 			// case-sensitive, so a request path spelled differently gives -1 and Remove throws.
 			URL=URL.Remove(URL.IndexOf("js.aspx"),7);

@@ -17,23 +17,10 @@
 </asp:DataGrid>
 <table id="UpdateNclass" visible="false" runat="server"><tr><td>
 名称 <asp:TextBox id="NClassName" runat="server" />
-所属分类 <asp:DropDownList id="ClassID" SelectedValue='<%# ParentOf(NclassID.Value) %>' runat="server" />
+所属分类 <asp:DropDownList id="ClassID" runat="server" />
 排序 <asp:TextBox id="NorderID" runat="server" />
 <input type="hidden" id="NclassID" runat="server" />
 <asp:Button id="Submit" Text="保存" OnClick="Submit_OnClick" runat="server" />
 </td></tr></table>
 </form>
-<script runat="server">
-// the category of the edited subcategory, read from its row in the grid
-string ParentOf(string nclassID)
-{
-	foreach (DataGridItem item in MyDataGrid.Items)
-	{
-		ListItem parent = ClassID.Items.FindByText(item.Cells[1].Text);
-		if (MyDataGrid.DataKeys[item.ItemIndex].ToString() == nclassID && parent != null)
-			return parent.Value;
-	}
-	return null;
-}
-</script>
 </body></html>

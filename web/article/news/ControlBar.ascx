@@ -1,2 +1,2 @@
 <%@ Control Language="C#" Inherits="ControlBar" %>
-<div><asp:Label id="ClassLabel" runat="server" /></div>
+<div><asp:Label id="ClassLabel" EnableViewState="false" runat="server" /></div>
