@@ -7,7 +7,7 @@ import sys
 from http.server import BaseHTTPRequestHandler, HTTPServer
 from urllib.parse import urlsplit, parse_qs
 
-SERVED = {".com", ".net", ".org", ".com.cn", ".net.cn", ".org.cn", ".info", ".biz", ".cc", ".tv"}
+SERVED = {".com", ".net", ".org", ".com.cn", ".net.cn", ".org.cn", ".中国", ".网络", ".公司", ".info", ".biz", ".cc", ".tv"}
 
 
 class Check(BaseHTTPRequestHandler):

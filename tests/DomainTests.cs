@@ -19,19 +19,24 @@ public class DomainTests
         b.Post(Click("ImageButton1", ("txtDomain", "abc"), ("lang", "english"), ("Checkbox1", "on"), ("Checkbox13", "on")));
         Assert.Equal("/domain/domain.aspx", b.Url.AbsolutePath);
         Assert.Equal("?domain=abc&type=0&r0=.com&r12=.TV", Uri.UnescapeDataString(b.Url.Query));
+        b.Get("/domain/DomainSearchType1Page.aspx");
+        b.Post(Click("Image1", ("txtDomain", "例子"), ("Checkbox1", ".中国")));
+        Assert.Contains("例子.中国", b.Html[b.Html.IndexOf("可以注册")..]);
+        b.Post(Click("ImageButton1", ("CheckBoxList1$0", "例子.中国")));
+        Assert.Contains("0YM03", b.Html);
     }
 
     [Fact]
     public void SearchListsFreeTakenAndClosedEndingsApart()
     {
         var b = new Browser();
-        string html = b.Get("/domain/domain.aspx?domain=example&type=0&r0=.com&r2=.org&r6=.中国&r12=.TV");
+        string html = b.Get("/domain/domain.aspx?domain=example&type=0&r0=.com&r2=.org&r6=.xyz&r12=.TV");
         int free = html.IndexOf("可以注册"), taken = html.IndexOf("已被注册"), closed = html.IndexOf("暂未开放");
         Assert.True(free >= 0 && taken > free && closed > taken, html);
         Assert.Contains("example.org", html[free..taken]);
         Assert.Contains("example.TV", html[free..taken]);
         Assert.Contains("example.com", html[taken..closed]);
-        Assert.Contains("example.中国", html[closed..]);
+        Assert.Contains("example.xyz", html[closed..]);
         Assert.Contains("非法字符", b.Get("/domain/domain.aspx?domain=a%20b&type=0&r0=.com"));
         Assert.Contains("非法字符", b.Get("/domain/domain.aspx?domain=&type=0"));
     }
@@ -40,8 +45,8 @@ public class DomainTests
     public void CartTakesTickedNamesAndProductsAndEmpties()
     {
         var b = new Browser();
-        b.Get("/domain/domain.aspx?domain=shopcart&type=0&r0=.com&r12=.TV");
-        b.Post(Click("ImageButton1", ("CheckBoxList1$1", "shopcart.TV")));
+        b.Get("/domain/domain.aspx?domain=shopcart&type=0&r0=.com&r2=.org&r12=.TV");
+        b.Post(Click("ImageButton1", ("CheckBoxList1$1", "shopcart.org"), ("CheckBoxList1$2", "shopcart.TV")));
         Assert.EndsWith("/domain/003.aspx", b.Url.AbsolutePath);
         Assert.Contains("0YM07", b.Html);
         Assert.Contains("shopcart.TV", b.Html);
@@ -49,11 +54,14 @@ public class DomainTests
         b.Get("/domain/buy.aspx?id=HOST01");
         Assert.Contains("HOST01", b.Html);
         b.Get("/domain/delitem.aspx?id=1");
-        Assert.DoesNotContain("0YM07", b.Html);
+        Assert.DoesNotContain("shopcart.org", b.Html);
         Assert.Contains("HOST01", b.Html);
         b.Get("/domain/clearCart.aspx");
         Assert.EndsWith("/domain/nosp.aspx", b.Url.AbsolutePath);
         Assert.DoesNotContain("HOST01", b.Get("/domain/003.aspx"));
+        // the product takes the slot that held shopcart.TV
+        b.Get("/domain/buy.aspx?id=HOST01");
+        Assert.DoesNotContain("shopcart", b.Html);
     }
 
     [Fact]
@@ -176,21 +184,28 @@ public class DomainAdminTests
     public void AdminDeletesEachKindOfRecordAndReturnsToItsList()
     {
         var b = SignIn();
-        foreach (var (page, table, column, list) in new[] {
-            ("ad_deluser", "user_reg", "account", "001"), ("ad_delpersonality", "personality", "name", "002"),
-            ("ad_delmoney_send", "money_send", "account", "004"), ("ad_dellu", "money_get", "account", "001"),
-            ("ad_delagent", "agent", "account", "006"), ("ad_delclass", "class", "class", "007"),
-            ("ad_delarticle", "server", "title", "007"), ("ad_delerror", "error_deal", "account", "008"),
-            ("ad_delsuggest", "suggestion", "account", "009") })
+        // each record is deleted by the link on its row of the list that shows it
+        foreach (var (page, table, column, shown, list) in new[] {
+            ("ad_deluser", "user_reg", "account", "001", "001"), ("ad_delpersonality", "personality", "name", "002", "002"),
+            ("ad_delmoney_send", "money_send", "account", "004", "004"), ("ad_dellu", "money_get", "account", "005", "001"),
+            ("ad_delagent", "agent", "account", "006", "006"), ("ad_delclass", "class", "class", "007", "007"),
+            ("ad_delarticle", "server", "title", "007", "007"), ("ad_delerror", "error_deal", "account", "008", "008"),
+            ("ad_delsuggest", "suggestion", "account", "009", "009") })
         {
-            string id = Id(table, column, "gone");
-            b.Get("/domain/admin/" + page + ".aspx?id=" + id);
+            string id = Id(table, column, "gone" + table), link = page + ".aspx?id=" + id;
+            string html = b.Get("/domain/admin/" + shown + ".aspx");
+            int at = html.IndexOf("\"" + link + "\"");
+            Assert.True(at > 0, link + " not in " + shown);
+            Assert.Contains("gone" + table, html[html.LastIndexOf("<tr>", at)..at]);
+            b.Get("/domain/admin/" + link);
             Assert.EndsWith("/domain/admin/" + list + ".aspx", b.Url.AbsolutePath);
             Assert.Equal("0", Db.Run(Db.Domain, "select count(*) from " + table + " where id=?", id));
         }
         Db.Run(Db.Domain, "insert into ordersheet (order_number) values ('D1')");
         Db.Run(Db.Domain, "insert into item (order_code) values ('D1')");
         Db.Run(Db.Domain, "insert into domain (order_code) values ('D1')");
+        Assert.Contains("<a href=\"ad_editorder.aspx?order_number=D1\">", b.Get("/domain/admin/003.aspx"));
+        Assert.Contains("<a href=\"ad_delorder.aspx?order_number=D1\">", b.Html);
         b.Get("/domain/admin/ad_delorder.aspx?order_number=D1");
         Assert.EndsWith("/domain/admin/003.aspx", b.Url.AbsolutePath);
         Assert.Equal("0|0|0", Db.Run(Db.Domain, "select (select count(*) from ordersheet where order_number='D1'),(select count(*) from item where order_code='D1'),(select count(*) from domain where order_code='D1')"));

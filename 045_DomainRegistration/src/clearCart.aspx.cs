@@ -18,6 +18,7 @@ namespace DomainRegistration {
 			{
 				Session["id" + Convert.ToString(i)] = null;
 				Session["num" + Convert.ToString(i)] = null;
+				Session["root" + Convert.ToString(i)] = null;
 			}
 			
 			Session["total"] = null;

@@ -1,4 +1,6 @@
 using System;
+using System.Data;
+using System.Data.SqlClient;
 using System.Web.UI;
 
 namespace DomainRegistration.admin;
@@ -9,6 +11,15 @@ public class SessionGuardPage : Page
     {
         if (Session["admin_solnenor"] == null || Session["admin_solnenor"].ToString() == "")
             Response.Redirect("../index.aspx");
+    }
+
+    // the rows that the list pages (001.aspx..009.aspx) show
+    protected DataTable Rows(string sqlstr)
+    {
+        var Conn = new SqlConnection("server=203.0.113.10;database=solnenor;uid=solnenor;pwd=YOUR_PASSWORD");
+        var dt = new DataTable();
+        new SqlDataAdapter(sqlstr, Conn).Fill(dt);
+        return dt;
     }
 
     protected override void OnInit(EventArgs e)
