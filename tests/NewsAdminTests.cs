@@ -23,6 +23,7 @@ public class NewsAdminTests
     {
         var b = SignIn();
         Assert.EndsWith("/admin_main.htm", b.Url.AbsolutePath);
+        Assert.Null(b.Cookie("password"));
         Assert.Contains("Config.aspx", b.Get(Admin + "Left.aspx"));
         string main = b.Get(Admin + "Main.aspx");
         Assert.Contains("星河新闻.Net", main);
@@ -91,12 +92,52 @@ public class NewsAdminTests
     }
 
     [Fact]
+    public void TopicListPagesThroughItsOwnCategory()
+    {
+        int mine = News.AddClass(News.Unique("专题甲")), other = News.AddClass(News.Unique("专题乙"));
+        string t = News.Unique("题");
+        for (int i = 1; i <= 6; i++) News.AddTopic(mine, t + i);
+        News.AddTopic(other, News.Unique("别题"));
+        var b = SignIn();
+        b.Get(Admin + "SelTopic.aspx?formid=myForm&classid=" + mine);
+        SignIn().Get(Admin + "SelTopic.aspx?formid=other&classid=" + other);
+        b.PostBack(t + "6<", "2");
+        Assert.Contains(">" + t + "1<", b.Html);
+        Assert.Contains("forms['myForm']", b.Html);
+    }
+
+    [Fact]
+    public void PostsOfThoseWithoutTheRightChangeNothing()
+    {
+        string typist = News.Unique("typist"), t = News.Unique("无权");
+        Db.Run(Db.News, "insert into admin (username, password, flag) values (?, 'pw', 3)", typist);
+        string emptyClass = News.Unique("无权空类");
+        int c = News.AddClass(News.Unique("无权类")), empty = News.AddClass(emptyClass);
+        News.AddArticles(c, 0, 0, t, 1);
+        int id = News.ArticleID(t + "1");
+        var (admin, other) = (SignIn(), SignIn(typist, "pw"));
+        void PostAs(string page, Func<Browser, string> post)
+        {
+            admin.Get(Admin + page);
+            (other.Html, other.Url) = (admin.Html, admin.Url);
+            post(other);
+        }
+        PostAs("admin_articleEdit.aspx?id=" + id, o => o.Post(new Dictionary<string, string> { ["ClassID"] = c.ToString(), ["NClassID"] = "0", ["topicid"] = "0", ["Title"] = t + "改", ["Submit"] = "提交" }));
+        PostAs("UserAdd.aspx", o => o.Post(new Dictionary<string, string> { ["Username"] = t, ["Password"] = "p", ["Password1"] = "p", ["UserClass"] = "1", ["Submit"] = "添加" }));
+        PostAs("ClassAdd.aspx", o => o.Post(new Dictionary<string, string> { ["ClassName"] = t, ["OrderID"] = "1", ["Submit"] = "添加" }));
+        PostAs("Class.aspx", o => o.PostBack(">" + emptyClass + "<", "删除"));
+        PostAs("Article.aspx?keyword=" + t + "&where=title", o => o.PostBack(t + "1</a>", "删除"));
+        Assert.Equal(t + "1|0|0|1", Db.Run(Db.News, "select title, (select count(*) from admin where username=?), (select count(*) from Aclass where class=?), (select count(*) from Aclass where classID=?) from article where articleID=?", t, t, empty, id));
+    }
+
+    [Fact]
     public void EditingMovesArticleAndItsCounters()
     {
         string t = News.Unique("修改");
         int from = News.AddClass(News.Unique("原类")), to = News.AddClass(News.Unique("新类"));
         News.AddArticles(from, 0, 0, t, 1);
         int id = News.ArticleID(t + "1");
+        Db.Run(Db.News, "update article set topicid=null where articleID=?", id);
         var b = SignIn();
         b.Get(Admin + "admin_articleEdit.aspx?id=" + id);
         Assert.Contains("value=\"" + t + "1\"", b.Html);
@@ -221,6 +262,11 @@ public class NewsAdminTests
             Assert.StartsWith("<img", bullet);
             b.Post(new Dictionary<string, string> { ["pageSize"] = "2", ["uploadPath"] = "../news/upload", ["uploadType"] = "gif,jpg", ["bulletPic"] = bullet, ["picAlign"] = "right", ["sqlConn"] = "", ["css"] = "body { color: navy; }", ["Save"] = "保存设置" });
             Assert.Contains("navy", File.ReadAllText(Path.Combine(Db.Root, "web/article/news/style.css")));
+            // a character that crosses the 512th byte of the stylesheet reads back whole
+            string wide = new string(' ', 508) + "/* 中文 */";
+            b.Get(Admin + "Config.aspx");
+            b.Post(new Dictionary<string, string> { ["pageSize"] = "2", ["uploadPath"] = "../news/upload", ["uploadType"] = "gif,jpg", ["bulletPic"] = bullet, ["picAlign"] = "right", ["sqlConn"] = "", ["css"] = wide, ["Save"] = "保存设置" });
+            Assert.Contains("/* 中文 */", b.Get(Admin + "Config.aspx"));
             string list = new Browser().Get("/article/news/list.aspx?ClassID=" + c);
             list = list[..list.IndexOf("本类最新")];
             Assert.Contains(t + "3<", list);
@@ -257,6 +303,8 @@ public class NewsAdminTests
         me.Get(Admin + "Chang.aspx");
         me.Post(new Dictionary<string, string> { ["Username"] = boss + "2", ["oldPassword"] = "old", ["Password"] = "new", ["Submit"] = "修改" });
         Assert.Equal("1", Db.Run(Db.News, "select count(*) from admin where username=? and password='new'", boss + "2"));
+        Assert.Null(me.Cookie("password"));
+        Assert.Contains("Config.aspx", me.Get(Admin + "Left.aspx"));
     }
 
     [Fact]

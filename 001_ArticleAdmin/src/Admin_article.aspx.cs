@@ -45,6 +45,7 @@ namespace Article.Admin
 		public void MyDataGrid_Delete(Object sender, DataGridCommandEventArgs e)
 		{
 			int aClassID,nClassID,topicID;
+			if(!Page.Visible) return;
 			int id=(int)MyDataGrid.DataKeys[e.Item.ItemIndex];
 			string commandText="Delete from article where articleid="+id;
 			OleDbConnection _conn=new OleDbConnection(myConst.ConnString);
@@ -62,7 +63,7 @@ namespace Article.Admin
 				aClassID=rs.GetInt32(0);
 				nClassID=rs.GetInt32(1);
 				bool imgNews=rs.GetBoolean(2);
-				topicID=rs.GetInt32(3);
+				topicID=rs.IsDBNull(3) ? 0 : rs.GetInt32(3);
 				rs.Close();
 				if(imgNews)
 				{

@@ -144,7 +144,7 @@ namespace Article.Admin
 
         public void Submit_OnClick(Object sender, EventArgs E)
         {
-            if (Page.IsPostBack && Page.IsValid)
+            if (Page.IsPostBack && Page.IsValid && Page.Visible)
             {
                 myLabel.Visible = true;
                 myLabel.Style["text-align"] = "center";
@@ -211,7 +211,7 @@ namespace Article.Admin
                         oldClass = reader.GetInt32(0);
                         oldNClass = reader.GetInt32(1);
                         imgnews = reader.GetBoolean(2);
-                        oldTopicID = reader.GetInt32(3);
+                        oldTopicID = reader.IsDBNull(3) ? 0 : reader.GetInt32(3);
 
                         reader.Close();
 

@@ -75,9 +75,7 @@ namespace Article.Admin
 					c.Expires = DateTime.Now.AddHours(1);//设定过期时间  
 					Response.Cookies.Add(c); 
 
-					HttpCookie c1 = new HttpCookie("password", Password.Text);	
-					c1.Expires = DateTime.Now.AddHours(1);//设定过期时间  
-					Response.Cookies.Add(c1); 
+					Session["password"] = Password.Text;
 
           Label1.Text = "修改成功";
         }

@@ -56,12 +56,13 @@ namespace Article.Admin
             FileStream source=File.OpenRead(this.MapPath("style.css"));
             Byte[] buffer=new Byte[512];
             int count=source.Read(buffer,0,512);
-            // The stylesheet is read in 512-byte chunks, so a multi-byte gb2312 character split
-            // across a chunk boundary decodes as two broken characters.
+            // The stylesheet is read in 512-byte chunks through one decoder, which keeps a gb2312
+            // character split across a chunk boundary whole.
+            Decoder decode=Encoding.GetEncoding("gb2312").GetDecoder();
+            char[] chars=new char[513];
             while(count>0)
             {
-                Encoding encode=Encoding.GetEncoding("gb2312");
-                this.css.Text+=encode.GetString(buffer,0,count);
+                this.css.Text+=new string(chars,0,decode.GetChars(buffer,0,count,chars,0));
                 count=source.Read(buffer,0,512);
             }
             source.Close();

@@ -42,9 +42,7 @@ public class Login:BasePage {
 				HttpCookie tmpCookie = new HttpCookie("username",Username.Text);
 				tmpCookie.Expires=DateTime.Now.AddHours(1);
 				Response.Cookies.Add(tmpCookie);
-				HttpCookie tmpCookie2 = new HttpCookie("password",Password.Text);
-				tmpCookie2.Expires=DateTime.Now.AddHours(1);
-				Response.Cookies.Add(tmpCookie2);
+				Session["password"]=Password.Text;
 				Response.Redirect("admin_main.htm");
 			}
 			

@@ -75,6 +75,7 @@ namespace Article.Admin
                 }
                 catch 
                 {
+                  MyConnection.Close();
                   // On failure the form is hidden, leaving only the error message.
                   MyForm.Visible=false;
                   myLabel.Text="<br>发生错误";

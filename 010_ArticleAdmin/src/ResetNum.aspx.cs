@@ -155,6 +155,7 @@ namespace Article.Admin
 				}
 				finally
 				{
+					Conn.Close();
 					myLabel.Visible=true;
 					myLabel.Style["text-align"]="center";
 					myLabel.Style["padding-top"]="20px";

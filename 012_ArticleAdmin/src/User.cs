@@ -100,6 +100,7 @@ namespace Article.Admin
 			}
 			catch
 			{
+				myConn.Close();
 				// On failure the form is hidden and only the message stays visible.
 				myForm.Visible=false;
 				myLabel.Text="<br>发生错误请重试";

@@ -28,7 +28,7 @@ namespace Article.Admin {
      public void Submit_OnClick(Object sender, EventArgs E) {
        myLabel.Visible=true;
        myLabel.Style["text-align"]="center";
-       if (Page.IsPostBack && Page.IsValid)       {
+       if (Page.IsPostBack && Page.IsValid && Page.Visible)       {
          String strSQL;
 	     strSQL="select count(*) from admin where username=?";
           OleDbConnection myconn = new OleDbConnection ( myConst.ConnString);                  

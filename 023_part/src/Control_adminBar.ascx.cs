@@ -15,17 +15,17 @@ public partial class ControlAdminBar : UserControl
     private Users NewUser()
     {
         HttpCookie cookieUsername = Request.Cookies["username"];
-        HttpCookie cookiePW = Request.Cookies["password"];
+        string sessionPW = (string)Session["password"];
         string username;
         string pw;
         if (cookieUsername == null)
             username = "";
         else
             username = cookieUsername.Value;
-        if (cookiePW == null)
+        if (sessionPW == null)
             pw = "";
         else
-            pw = cookiePW.Value;
+            pw = sessionPW;
 
         Users user;
         if (myConst.SqlVersion)

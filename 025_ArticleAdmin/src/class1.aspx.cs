@@ -52,6 +52,7 @@ namespace Article.Admin
 			
 			public void MyDataGrid_Update(Object sender,DataGridCommandEventArgs e)
 			{	
+				if(!Page.Visible) return;
 
 				// The new name and order are bound as parameters; the key comes from DataKeys for
 				// the edited row, set by the grid's key field.
@@ -72,6 +73,7 @@ namespace Article.Admin
 				}
 				catch
 				{
+					myConnection.Close();
 					// On failure the whole form is hidden and only the error label stays visible.
 					myForm.Visible=false;
 					myLabel.Text="发生错误请重试";
@@ -81,6 +83,7 @@ namespace Article.Admin
 			
 			public void MyDataGrid_Delete(Object sender,DataGridCommandEventArgs e)
 			{	
+				if(!Page.Visible) return;
 				this.myLabel.Visible=true;
 				
 				string selectstr="select count(*) from ANclass where classid="+MyDataGrid.DataKeys[e.Item.ItemIndex];
@@ -114,6 +117,7 @@ namespace Article.Admin
 						}
 						catch
 						{
+							myConnection.Close();
 							myForm.Visible=false;
 							this.myLabel.Text="发生错误请重试";
 						}

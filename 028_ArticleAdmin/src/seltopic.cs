@@ -17,13 +17,9 @@ public System.Web.UI.WebControls.Label myLabel;
 public System.Web.UI.HtmlControls.HtmlForm myForm;
 public System.Web.UI.WebControls.DataGrid MyDataGrid;
 
-/// <summary>
-/// Static fields are shared by every request and user in the application, so a concurrent request
-/// can overwrite classid before this page's BindGrid runs on a postback; paging relies on the value
-/// set by the last initial load.
-/// </summary>
-public static int classid;
-public static string formid;
+/// <summary>Kept in the page's view state, so paging lists the topics of this page's own category.</summary>
+public int classid { get { return (int)ViewState["classid"]; } set { ViewState["classid"]=value; } }
+public string formid { get { return (string)ViewState["formid"]; } set { ViewState["formid"]=value; } }
 
 public void Page_Load(object sender, EventArgs E)
 {

@@ -19,7 +19,7 @@ public class ClassAdd : global::Article.Admin.BasePage {
 		if(myUsers.Class!=1) Page.Visible=false;
 	}
 	public void Submit_OnClick(Object sender , EventArgs E) {
-		if(this.Page.IsPostBack && this.Page.IsValid) {
+		if(this.Page.IsPostBack && this.Page.IsValid && this.Page.Visible) {
 			string mySql="insert into Aclass(class,orderid) values(?,?)";
 			OleDbConnection myConn=new OleDbConnection(myConst.ConnString);
 			OleDbCommand Comm=new OleDbCommand(mySql,myConn);
@@ -42,6 +42,7 @@ public class ClassAdd : global::Article.Admin.BasePage {
 				myLabel.Text="发生错误";}
 			finally
 			{
+				myConn.Close();
 				myLabel.Visible=true;
 				myLabel.Style["text-align"]="center";
 				myLabel.Style["padding-top"]="20px";

@@ -27,15 +27,15 @@ namespace Article.Admin
             string username;
             string password;
             HttpCookie usernameCookie = Request.Cookies["username"];
-            HttpCookie passwordCookie = Request.Cookies["password"];
+            string passwordSession = (string)Session["password"];
             if (null == usernameCookie)
                 username = "";
             else
                 username = usernameCookie.Value;
-            if (null == passwordCookie)
+            if (null == passwordSession)
                 password = "";
             else
-                password = passwordCookie.Value;
+                password = passwordSession;
 
             Users user = new Users(username, password, myConst.ConnString);
             return user;

@@ -6,7 +6,7 @@
 <form id="myForm" runat="server">
 <asp:DataGrid id="MyDataGrid" runat="server" AutoGenerateColumns="false" DataKeyField="topicid" AllowPaging="true" OnPageIndexChanged="MyDataGrid_Page">
 <Columns>
-<asp:TemplateColumn HeaderText="专题"><ItemTemplate><a href="#" onclick="opener.document.forms['<%# Article.Admin.SelTopic.formid %>'].TopicID.value='<%# DataBinder.Eval(Container.DataItem, "topicid") %>';window.close();return false;"><%# HttpUtility.HtmlEncode((string)DataBinder.Eval(Container.DataItem, "topic")) %></a></ItemTemplate></asp:TemplateColumn>
+<asp:TemplateColumn HeaderText="专题"><ItemTemplate><a href="#" onclick="opener.document.forms['<%# formid %>'].TopicID.value='<%# DataBinder.Eval(Container.DataItem, "topicid") %>';window.close();return false;"><%# HttpUtility.HtmlEncode((string)DataBinder.Eval(Container.DataItem, "topic")) %></a></ItemTemplate></asp:TemplateColumn>
 </Columns>
 </asp:DataGrid>
 </form>
