@@ -93,9 +93,11 @@ public class NewsTests
         string t = News.Unique("搜索");
         int c = News.AddClass(News.Unique("搜索类"));
         News.AddArticles(c, 0, 0, t, 21);
+        News.AddArticles(c, 0, 0, t + "<i>", 1);
         var b = new Browser();
         string html = b.Get(Site + "search.aspx?keyword=" + t + "&where=title&ClassID=" + c);
         Assert.Contains(t + "21", html);
+        Assert.Contains(t + "&lt;i&gt;1<", html);
         Assert.DoesNotContain(t + "1<", html);
         Assert.Contains(t + "1<", b.Get(Site + "search.aspx?keyword=" + t + "&where=title&ClassID=" + c + "&page=2"));
         // the search bar's form as rendered, with all categories and subcategories
@@ -112,10 +114,11 @@ public class NewsTests
         string cls = News.Unique("图片类"), t = News.Unique("图片");
         int c = News.AddClass(cls, imgNews: true);
         News.AddArticles(c, 0, 0, t, 5, imgNews: 1);
+        Db.Run(Db.News, "update article set title=title || '<i>' where title=?", t + "5");
         var b = new Browser();
         string html = b.Get(Site + "imgindex.aspx");
         Assert.Contains(cls, html);
-        Assert.Contains(t + "5", html);
+        Assert.Contains(t + "5&lt;i&gt;", html);
         Assert.DoesNotContain(t + "1<", html);
         html = b.Get(Site + "imglist.aspx?ClassID=" + c);
         Assert.Contains("upload/p5.gif", html);
@@ -126,13 +129,14 @@ public class NewsTests
     public void TopicsByCategoryLeadToTheirArticles()
     {
         string cls = News.Unique("专题类"), topic = News.Unique("专题");
-        int c = News.AddClass(cls), id = News.AddTopic(c, topic);
+        int c = News.AddClass(cls), id = News.AddTopic(c, topic + "<i>");
         Db.Run(Db.News, "update Aclass set topicNum=1 where classID=?", c);
         var b = new Browser();
         Assert.Contains(topic, b.Get(Site + "topicindex.aspx"));
         string html = b.Get(Site + "topiclist.aspx?ClassID=" + c);
         Assert.Contains(cls, html);
         Assert.Contains("list.aspx?topicid=" + id, html.ToLower());
+        Assert.Contains(topic + "&lt;i&gt;", html);
     }
 
     [Fact]
@@ -158,6 +162,9 @@ public class NewsTests
         Assert.Contains("邮件发送成功！", b.Html);
         string mail = Mail.WaitFor(to);
         Assert.Contains("show.aspx?ID=1", mail);
+        // the site is the sender; the visitor's address takes the replies
+        Assert.Contains("From: <news@localhost>", mail);
+        Assert.Contains("Reply-To: me@example.cn", mail);
     }
 
     [Fact]
@@ -174,6 +181,7 @@ public class NewsTests
         Assert.Contains(cls, js);
         string link = Regex.Match(js, @"http://[^\\""' ]+show\.aspx\?ID=\d+").Value;
         Assert.Contains(t + "4", new Browser().Get(link));
+        Assert.Contains(t + "4", new Browser().Get(Site + "Js.aspx?Type=hot&Num=2&ClassID=" + c));
     }
 
     [Fact]

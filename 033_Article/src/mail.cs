@@ -21,8 +21,12 @@ namespace Article {
 		}
 
 		public void Submit_OnClick(Object sender,EventArgs e) {
+			// Only a page of this site is recommended, and the mail goes out from the site's own
+			// address; the visitor's address is where a reply goes.
+			if(!Url.Value.StartsWith(Request.Url.GetLeftPart(UriPartial.Authority) + "/")) return;
 			MailMessage myMail = new MailMessage();
-			myMail.From = MailFrom.Text;
+			myMail.From = System.Configuration.ConfigurationManager.AppSettings["mailFrom"];
+			myMail.Headers.Add("Reply-To", MailFrom.Text);
 			myMail.To = MailTo.Text;
 			if(MailCc.Text!=null)myMail.Cc = MailCc.Text;
 			myMail.Subject = UserName.Text + "推荐一篇新闻给您！";

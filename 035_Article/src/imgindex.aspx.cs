@@ -61,7 +61,7 @@ namespace Article
             {
                 i = 0;
                 mySB.Append("<tr><td width=30 align=center style=layout-flow:vertical-ideographic class=title2>");
-                mySB.Append(dtrow["class"]);
+                mySB.Append(System.Web.HttpUtility.HtmlEncode(dtrow["class"].ToString()));
                 mySB.Append("</td>");
                 // Takes only image articles (imgnews nonzero) of this category, newest first.
                 myCommand.CommandText = "select top 4 titleimg,title,articleid from article where imgnews<>0 and classid=" + Convert.ToInt64(dtrow["classid"]) + " order by articleid desc";
@@ -72,9 +72,9 @@ namespace Article
                     // Reader indexes follow the select list: 0 titleimg, 1 title, 2 articleid.
                     mySB.Append(myReader.GetInt32(2));
                     mySB.Append("><img vspace=5 border=0 src='");
-                    mySB.Append(myReader.GetString(0));
+                    mySB.Append(System.Web.HttpUtility.HtmlEncode(myReader.GetString(0)));
                     mySB.Append("'><br>");
-                    mySB.Append(myReader.GetString(1));
+                    mySB.Append(System.Web.HttpUtility.HtmlEncode(myReader.GetString(1)));
                     mySB.Append("</a></td>");
                     i++;
                 }
@@ -95,7 +95,7 @@ namespace Article
                 mySB.Append("</tr><tr class=title2 height=35><td colspan=5 align=right><a href=imglist.aspx?classid=");
                 mySB.Append(dtrow["classid"]);
                 mySB.Append(">更多<b>");
-                mySB.Append(dtrow["class"]);
+                mySB.Append(System.Web.HttpUtility.HtmlEncode(dtrow["class"].ToString()));
                 mySB.Append("</b>图片新闻...</a></td></tr>");
             }
             mySB.Append("</table>");

@@ -120,6 +120,7 @@ namespace Article
 			{
 				// If the count query returns no row, nothing is written, not even the table or
 				// paging links.
+				this.myReader.Close();
 				return;
 			}
 			this.myReader.Close();

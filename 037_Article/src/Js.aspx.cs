@@ -43,9 +43,9 @@ namespace Article
 			int osNum=0;
 
 			URL="http://"+Request.Url.Authority+Request.Url.AbsolutePath;
-			// Strips "js.aspx" so the links point at sibling pages in the same folder; IndexOf is
-			// case-sensitive, so a request path spelled differently gives -1 and Remove throws.
-			URL=URL.Remove(URL.IndexOf("js.aspx"),7);
+			// Strips "js.aspx", in whatever case the request spells it, so the links point at
+			// sibling pages in the same folder.
+			URL=URL.Remove(URL.IndexOf("js.aspx",StringComparison.OrdinalIgnoreCase),7);
 
 			strSql="select top "+_topNum+" title, articleID,";
 			if(_showClass==1)

@@ -120,7 +120,10 @@ namespace Article
 			if (myReader.Read())
 				recordCount = myReader.GetInt32(0);
 			else
+			{
+				myReader.Close();
 				return;
+			}
 			myReader.Close();
 
 			// The page count rounds up. For example, 45 records with PageSize 20 give 3 pages.

@@ -89,7 +89,10 @@ namespace Article
 			if(myReader.Read())
 				countRec=myReader.GetInt32(0);
 			else
+			{
+				myReader.Close();
 				return ;
+			}
 			myReader.Close();			
 
 			// Page 1 uses the plain query with nothing to skip.

@@ -118,14 +118,14 @@ namespace Article
             if (myReader.Read())
             {
                 Response.Write("&nbsp;<img align=absmiddle src=pic/bullet.gif> ");
-                Response.Write("[<a href=list.aspx?ClassID=" + myReader.GetInt32(4) + ">" + myReader.GetString(5) + "</a>] ");
-                Response.Write("<a href=show.aspx?id=" + myReader.GetInt32(0) + ">" + myReader.GetString(1) + "</a> ");
+                Response.Write("[<a href=list.aspx?ClassID=" + myReader.GetInt32(4) + ">" + HttpUtility.HtmlEncode(myReader.GetString(5)) + "</a>] ");
+                Response.Write("<a href=show.aspx?id=" + myReader.GetInt32(0) + ">" + HttpUtility.HtmlEncode(myReader.GetString(1)) + "</a> ");
                 Response.Write("<font class=gray>[" + myReader.GetInt32(2) + "] " + myReader.GetDateTime(3).ToShortDateString() + "</font><br>");
                 while (myReader.Read())
                 {
                     Response.Write("&nbsp;<img align=absmiddle src=pic/bullet.gif> ");
-                    Response.Write("[<a href=list.aspx?ClassID=" + myReader.GetInt32(4) + ">" + myReader.GetString(5) + "</a>] ");
-                    Response.Write("<a href=show.aspx?id=" + myReader.GetInt32(0) + ">" + myReader.GetString(1) + "</a> ");
+                    Response.Write("[<a href=list.aspx?ClassID=" + myReader.GetInt32(4) + ">" + HttpUtility.HtmlEncode(myReader.GetString(5)) + "</a>] ");
+                    Response.Write("<a href=show.aspx?id=" + myReader.GetInt32(0) + ">" + HttpUtility.HtmlEncode(myReader.GetString(1)) + "</a> ");
                     Response.Write("<font class=gray>[" + myReader.GetInt32(2) + "] " + myReader.GetDateTime(3).ToShortDateString() + "</font><br>");
                 }
             }

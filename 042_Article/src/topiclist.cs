@@ -60,7 +60,7 @@ namespace Article
 			myReader=myCommand.ExecuteReader();
 			myCommand.Parameters.Clear();
 			if(myReader.Read()) intCount=myReader.GetInt32(0);
-			else return;
+			else { myReader.Close(); return; }
 			myReader.Close();
 			intPageCount=System.Convert.ToInt32(Math.Ceiling(Convert.ToDouble(intCount)/intPageSize));
 			
@@ -84,7 +84,7 @@ namespace Article
 				Response.Write("<a href='list.aspx?topicid=");
 				Response.Write(myReader.GetInt32(0));
 				Response.Write("'>");
-				Response.Write(myReader.GetString(1));
+				Response.Write(System.Web.HttpUtility.HtmlEncode(myReader.GetString(1)));
 				Response.Write("</a>&nbsp;");
 				if(myReader.GetDateTime(2)<System.DateTime.Today.Date)
 				{
