@@ -76,6 +76,13 @@ namespace System.Data.SqlClient
 		{
 			return new SqlDataReader(Build());
 		}
+
+		public SqlDataReader ExecuteReader(CommandBehavior behavior)
+		{
+			SqlDataReader r = ExecuteReader();
+			if (behavior == CommandBehavior.CloseConnection) r.CloseWith = Conn;
+			return r;
+		}
 	}
 
 	public class SqlDataAdapter : BridgeAdapter

@@ -159,6 +159,8 @@ namespace Stubs.Sqlite
 		private int affected;
 		private int current = -1;
 		private bool closed;
+		// the connection that Close() closes too (CommandBehavior.CloseConnection)
+		internal BridgeConnection CloseWith;
 
 		public BridgeReader(SqliteCommand cmd)
 		{
@@ -230,7 +232,7 @@ namespace Stubs.Sqlite
 		public override object GetValue(int i) { return rows[current][i]; }
 		public override Type GetFieldType(int i) { return types[i]; }
 		public override bool Read() { return ++current < rows.Count; }
-		public override void Close() { closed = true; }
+		public override void Close() { closed = true; if (CloseWith != null) CloseWith.Close(); }
 		public override bool NextResult() { return false; }
 		public override int FieldCount { get { return names.Length; } }
 		public override bool HasRows { get { return rows.Count > 0; } }

@@ -82,16 +82,24 @@ public class ShopAdminTests
         Assert.True(File.Exists(Path.Combine(Db.Root, "web/bribevex/admin/mini", id + ".gif")));
         Assert.True(File.Exists(Path.Combine(Db.Root, "web/bribevex/admin/style", id + "_1.gif")));
 
+        string other = News.Unique("L");
+        Db.Run(Db.Shop, "insert into ware (wareid, name, kind, price) values (?, ?, ?, 5)", other, "旧品" + other, small);
         b.Get(Admin + "findware.aspx");
         b.Post(new Dictionary<string, string> { ["cb1"] = "on", ["findbig"] = big, ["Submit1"] = "查找" });
         Assert.Contains("modware.aspx?id=" + wareid, b.Html);
+        b.Post(new Dictionary<string, string> { ["Submit1"] = "查找" });
+        Assert.Contains("modware.aspx?id=" + other, b.Html);
+        b.Post(new Dictionary<string, string> { ["cb4"] = "on", ["inprice"] = "", ["outprice"] = "89", ["Submit1"] = "查找" });
+        Assert.Contains("请输入正确的价格", b.Html);
         b.Post(new Dictionary<string, string> { ["cb4"] = "on", ["inprice"] = "87", ["outprice"] = "89", ["cb3"] = "on", ["findid"] = wareid, ["Submit1"] = "查找" });
         Assert.Contains(name, b.Html);
+        var otherAdmin = new Browser();
+        otherAdmin.Get(Admin + "findware.aspx");
+        otherAdmin.Post(new Dictionary<string, string> { ["cb3"] = "on", ["findid"] = other, ["Submit1"] = "查找" });
         b.PostBack(name, "删除");
         Assert.Equal("0", Db.Run(Db.Shop, "select count(*) from ware where wareid=?", wareid));
+        Assert.DoesNotContain("旧品" + other, b.Html);
 
-        string other = News.Unique("L");
-        Db.Run(Db.Shop, "insert into ware (wareid, name, kind, price) values (?, ?, ?, 5)", other, "旧品" + other, small);
         b.Get(Admin + "seeware.aspx");
         Assert.Contains("modware.aspx?id=" + other, b.Html);
         Assert.Contains(big, b.Html);
@@ -102,14 +110,15 @@ public class ShopAdminTests
     [Fact]
     public void ModifyingAWareSavesItsFormAgain()
     {
-        // modware writes the ware's kind over the first category's text, so the ware's own category must not be first
+        // the ware's own category is not the first, and the page selects it
         Db.Run(Db.Shop, "insert into bigkind (name, lge) values (?, '中文')", News.Unique("首类"));
         var (big, small) = Kinds();
         string wareid = News.Unique("M");
-        Db.Run(Db.Shop, "insert into ware (bigpic, wareid, name, kind, price) values ('big/1.gif', ?, '原名', ?, 5)", wareid, small);
+        Db.Run(Db.Shop, "insert into ware (bigpic, wareid, name, kind, price) values ('big/1.gif', ?, '原名', ?, 5)", wareid, big);
         var b = new Browser();
         b.Get(Admin + "modware.aspx?id=" + wareid);
         Assert.Contains("value=\"原名\"", b.Html);
+        Assert.Contains("<option selected=\"selected\" value=\"" + big + "\">" + big + "<", b.Html);
         b.Post(new Dictionary<string, string> { ["__EVENTTARGET"] = "bigkind", ["bigkind"] = big });
         var form = WareForm(wareid, "新名", big, small);
         foreach (string c in new[] { "rmb", "us", "eu", "tw", "hk", "xgp", "jp", "cn", "au", "egl" })
@@ -120,6 +129,6 @@ public class ShopAdminTests
         }
         b.Post(form, Pictures);
         Assert.Contains("已成功", b.Html);
-        Assert.Equal("88", Db.Run(Db.Shop, "select price from ware where wareid=? and name='新名'", wareid));
+        Assert.Equal("88", Db.Run(Db.Shop, "select group_concat(price) from ware where wareid=?", wareid));
     }
 }

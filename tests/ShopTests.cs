@@ -69,6 +69,8 @@ public class ShopTests
         string kind = AddKind(), other = AddKind();
         string cheap = AddWare(kind), dear = AddWare(kind, 100), elsewhere = AddWare(other);
         var b = Visitor("Button4");
+        b.Get(Site + "frst.aspx");
+        Assert.EndsWith("/bribevex/index.aspx", b.Url.AbsolutePath);
         Search(b, "W", kind, "<301");
         Assert.EndsWith("/bribevex/frst.aspx", b.Url.AbsolutePath);
         Assert.Contains("waredetail.aspx?id=" + cheap, b.Html);
@@ -121,6 +123,7 @@ public class ShopTests
         for (int i = 0; i < 5 && !b.Url.AbsolutePath.EndsWith("regend.aspx"); i++)
         {
             b.Get(Site + "reg.aspx");
+            new Browser().Get(Site + "reg.aspx"); // another visitor's code is not this one's
             b.Post(new Dictionary<string, string>(fields) { ["checknum"] = b.Captcha() });
         }
         Assert.EndsWith("/bribevex/regend.aspx", b.Url.AbsolutePath);
@@ -139,9 +142,11 @@ public class ShopTests
         var b = Visitor();
         b.Post(Click("ImageButton1", ("mail", mail), ("pasw", "wrong"), ("fkey", "")));
         Assert.EndsWith("/bribevex/userin.aspx", b.Url.AbsolutePath);
+        SameCodeServesOneTry(b, "userin.aspx", mail);
         for (int i = 0; i < 5 && !b.Url.AbsolutePath.EndsWith("usermanage.aspx"); i++)
         {
             b.Get(Site + "userin.aspx");
+            new Browser().Get(Site + "userin.aspx"); // another visitor's code is not this one's
             b.Post(Click("ImageButton1", ("mail", mail), ("pasw", "SECRET"), ("checkid", b.Captcha())));
         }
         Assert.EndsWith("/bribevex/usermanage.aspx", b.Url.AbsolutePath);
@@ -160,6 +165,20 @@ public class ShopTests
         Assert.EndsWith("/bribevex/userin.aspx", assure.Url.AbsolutePath);
     }
 
+    /// <summary>A code read right fails with a wrong password; the same code then fails with the right one.</summary>
+    private static void SameCodeServesOneTry(Browser b, string page, string mail)
+    {
+        string code = null;
+        for (int i = 0; i < 5 && (code == null || !b.Html.Contains("登陆失败")); i++)
+        {
+            b.Get(Site + page);
+            b.Post(Click("ImageButton1", ("mail", mail), ("pasw", "wrong"), ("checkid", code = b.Captcha())));
+        }
+        Assert.Contains("登陆失败", b.Html);
+        b.Post(Click("ImageButton1", ("mail", mail), ("pasw", "secret"), ("checkid", code)));
+        Assert.Contains("认证码不正确", b.Html);
+    }
+
     [Fact]
     public void CheckoutSignsInWithCaptchaThenTakesAddressAndPayment()
     {
@@ -172,6 +191,7 @@ public class ShopTests
         b.Get(Site + "balance1.aspx");
         b.Post(Click("ImageButton1", ("mail", mail), ("pasw", "secret"), ("checkid", "0")));
         Assert.Contains("认证码不正确", b.Html);
+        SameCodeServesOneTry(b, "balance1.aspx", mail);
         for (int i = 0; i < 5 && !b.Url.AbsolutePath.EndsWith("balance2.aspx"); i++)
         {
             b.Get(Site + "balance1.aspx");

@@ -18,7 +18,7 @@ public class DataAccess
 
 	public string DbPath()
 	{
-		return "Data Source=x2;Initial Catalog=bribevex;User ID=sa;Pwd=;";
+		return System.Configuration.ConfigurationManager.ConnectionStrings["bribevex"].ConnectionString;
 	}
 	public static string constr// 连接串SQL
 	{
@@ -79,7 +79,7 @@ public class DataAccess
 		SqlConnection ballance_conn=new SqlConnection(constr);          
 		SqlCommand odbc=new SqlCommand(sql,ballance_conn);
 		odbc.Connection.Open();
-		SqlDataReader odr=odbc.ExecuteReader();
+		SqlDataReader odr=odbc.ExecuteReader(CommandBehavior.CloseConnection);
 		if(odr.Read())
 		{
 			odbc.Dispose(); 
@@ -87,6 +87,7 @@ public class DataAccess
 		}
 		else
 		{
+			odr.Close();
 			odbc.Dispose(); 
 			return null;
 		}

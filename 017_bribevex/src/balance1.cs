@@ -30,10 +30,10 @@ namespace bribevex
 		private DataAccess hsjdata=new DataAccess();
 		protected System.Web.UI.WebControls.Image Image1;
 		//产生认证变量
-		public static int getnum1;
+		public int getnum1;
 		//登陆变量
-		public static string getmail;
-		public static string getpasw;
+		public string getmail;
+		public string getpasw;
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// 在此处放置用户代码以初始化页面
@@ -82,8 +82,11 @@ namespace bribevex
 		private void ImageButton1_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
 			string sql="select * from userinfo where mail=@mail and pasw=@pasw";
-			if(Session["checknum"]==null || this.checkid.Value.ToString()!=Session["checknum"].ToString())
-				Response.Write ("<script>alert('对不起，你所填的认证码不正确！')</script>");
+			// each code serves one try; a failed try shows a fresh page with a new code
+			object checknum=Session["checknum"];
+			Session.Remove("checknum");
+			if(checknum==null || this.checkid.Value.ToString()!=checknum.ToString())
+				Response.Write ("<script>alert('对不起，你所填的认证码不正确！');location.href=location.href</script>");
 			else
 			{
 				if(this.hsjdata.datareader(sql,new SqlParameter("@mail",this.mail.Value),new SqlParameter("@pasw",this.pasw.Value)))
@@ -92,7 +95,7 @@ namespace bribevex
 					Response.Redirect ("balance2.aspx");
 				}
 				else
-					Response.Write ("<script>alert('登陆失败,请认真检查你的邮件地址和密码是否正确！')</script>");
+					Response.Write ("<script>alert('登陆失败,请认真检查你的邮件地址和密码是否正确！');location.href=location.href</script>");
 			}
 		}
 		//注册检查事件

@@ -67,6 +67,8 @@ namespace bribevex
 			ckothers=Request.Cookies["www.solnenor.com/page"];
 			if(ckothers==null)
 				Response.Redirect ("index1.aspx");
+			else if(Session["keysql"]==null)
+				Response.Redirect ("index.aspx");
 			else
 			{
 				if(ckothers.Value=="chinese")

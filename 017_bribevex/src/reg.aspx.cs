@@ -55,7 +55,7 @@ namespace bribevex
 		protected System.Web.UI.WebControls.ValidationSummary sumshow;
 	
 		private DataAccess hsjdata=new DataAccess();
-		public static int getnum1;
+		public int getnum1;
 		
 		private void Page_Load(object sender, System.EventArgs e)
 		{
@@ -63,6 +63,7 @@ namespace bribevex
 			{
 				Random rd=new Random();
 				getnum1=rd.Next(1000000,9999999);
+				Session["checknum"]=getnum1.ToString();
 
 
 				int a=rd.Next(1,100);
@@ -121,7 +122,7 @@ namespace bribevex
 					eg="yes";
 				string sqlv="select * from userinfo where mail='"+Quote(mail.Value)+"'";
 
-				if (getnum1.ToString()!=checknum.Value.ToString())
+				if (Session["checknum"]==null || Session["checknum"].ToString()!=checknum.Value.ToString())
 				this.RegisterStartupScript("warnings","<script>confirm('对不起，你填入的注册认证码不正确！');</script>");
 				else
 

@@ -41,6 +41,7 @@ namespace bribevex
 			getaddr=ss.GetValue(17).ToString();
 			getpost=ss.GetValue(18).ToString();
 			getmoveid=ss.GetValue(19).ToString();
+			ss.Close();
 			
 		}
 

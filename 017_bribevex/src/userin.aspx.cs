@@ -23,7 +23,7 @@ namespace bribevex
 		protected System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator2;
 		protected System.Web.UI.WebControls.RegularExpressionValidator RegularExpressionValidator1;
 	
-		public static int getnum1;
+		public int getnum1;
 		private DataAccess hsjdata=new DataAccess();
 		private void Page_Load(object sender, System.EventArgs e)
 		{
@@ -31,6 +31,7 @@ namespace bribevex
 			{
 				Random rd=new Random();
 				getnum1=rd.Next(1000000,9999999);
+				Session["checknum"]=getnum1.ToString();
 
 
 				int a=rd.Next(1,100);
@@ -82,8 +83,11 @@ namespace bribevex
 			sql="select * from userinfo where mail='"+mail.Value.Replace("'","''")+"' and pasw='"+pasw.Value.Replace("'","''")+"'";
 			if (Page.IsValid)
 			{
-				if (checkid.Value.ToString()!=getnum1.ToString())
-					Response.Write("<script>alert('对不起，你所填的认证码不正确！')</script>");
+				// each code serves one try; a failed try shows a fresh page with a new code
+				object checknum=Session["checknum"];
+				Session.Remove("checknum");
+				if (checknum==null || checkid.Value.ToString()!=checknum.ToString())
+					Response.Write("<script>alert('对不起，你所填的认证码不正确！');location.href=location.href</script>");
 
 				else
 
@@ -94,7 +98,7 @@ namespace bribevex
 				}
 				else
 
-					Response.Write("<script>alert('登陆失败,请认真检查你的邮件地址和密码是否正确！')</script>");
+					Response.Write("<script>alert('登陆失败,请认真检查你的邮件地址和密码是否正确！');location.href=location.href</script>");
 			}
 
 

@@ -345,6 +345,7 @@ namespace bribevex
 						dt.Rows.Add(dr);
 						
 					}
+					mywarereader.Close();
 				
 					PriceList.DataSource=dt;
 					PriceList.DataTextField="keys";

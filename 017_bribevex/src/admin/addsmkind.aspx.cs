@@ -13,7 +13,7 @@ namespace bribevex.admin
 	public class addsmkind : System.Web.UI.Page
 	{
 		protected System.Web.UI.WebControls.DataGrid dg1;
-		public static int getbigid;
+		public int getbigid;
 		public string getbigname;
 		DataAccess hsjdata=new DataAccess();
 		protected System.Web.UI.HtmlControls.HtmlInputText t1;

@@ -12,7 +12,7 @@ namespace bribevex.admin
 	public class findware : System.Web.UI.Page
 	{
 		DataAccess hsjdata=new DataAccess();
-		public static  string strsql="";
+		public string strsql { get { return (string)Session["findware"]; } set { Session["findware"]=value; } }
 		protected System.Web.UI.HtmlControls.HtmlInputCheckBox cb1;
 		protected System.Web.UI.HtmlControls.HtmlInputCheckBox cb2;
 		protected System.Web.UI.HtmlControls.HtmlInputCheckBox cb3;
@@ -32,7 +32,7 @@ namespace bribevex.admin
 		{
 			if(!this.Page.IsPostBack)
 			{
-				// This local strsql hides the static field, so filling the lists leaves the saved
+				// This local strsql hides the page's own, so filling the lists leaves the saved
 				// search query untouched.
 				string strsql="select name from bigkind";
 				DataSet ds=hsjdata.dbbind(strsql);
@@ -115,14 +115,23 @@ namespace bribevex.admin
 						strsql+=" wareid='"+findid.Value.Replace("'","''")+"'";
 					flag=true;
 				}
+				decimal low,high;
+				if(cb4.Checked==true && !(decimal.TryParse(inprice.Value,out low) && decimal.TryParse(outprice.Value,out high)))
+				{
+					Response.Write("<script>alert('请输入正确的价格！')</script>");
+					return;
+				}
 				if(cb4.Checked==true)
 					if(flag==true)
 						strsql+=" and price between "+decimal.Parse(inprice.Value).ToString(CultureInfo.InvariantCulture)+" and "+decimal.Parse(outprice.Value).ToString(CultureInfo.InvariantCulture)+"";
 					else
 						strsql+=" price between "+decimal.Parse(inprice.Value).ToString(CultureInfo.InvariantCulture)+" and "+decimal.Parse(outprice.Value).ToString(CultureInfo.InvariantCulture)+"";
+				// no condition ticked lists every ware
+				if(strsql.EndsWith("where "))
+					strsql+="1=1";
 			}
-			// The query is kept in the static field, so the delete handler can rebind the grid
-			// with the same search.
+			// The query is kept in the session, so the delete handler can rebind the grid with the
+			// same search.
 			binddata();
 		}
 		public void binddata()

@@ -121,7 +121,8 @@ namespace bribevex.admin
 				bigkind.DataValueField="name";
 				bigkind.DataBind();
 				//将大分类设为已选择项
-				bigkind.SelectedItem.Text=sdr.GetValue(7).ToString();
+				bigkind.SelectedIndex=bigkind.Items.IndexOf(bigkind.Items.FindByText(sdr.GetValue(7).ToString()));
+				sdr.Close();
 				try
 				{   //取得大分类的标识
 					sql="select id from bigkind where name='"+sqlstr(bigkind.SelectedItem.Text)+"'";
@@ -243,8 +244,15 @@ namespace bribevex.admin
 						",'"+sqlstr(intro.Value)+"','"+sqlstr(eintro.Value)+"','"+sqlstr(jintro.Value)+"','"+isotherstyle+"',"+sqlnum(rmb.Value)+
 						","+sqlnum(us.Value)+","+sqlnum(eu.Value)+","+sqlnum(tw.Value)+","+sqlnum(hk.Value)+","+
 						sqlnum(xgp.Value)+","+sqlnum(jp.Value)+","+sqlnum(cn.Value)+","+sqlnum(au.Value)+","+sqlnum(egl.Value)+",'"+
-						sqlstr(status.SelectedItem.Text)+"','"+sqlstr(estatus.SelectedItem.Text)+"','"+sqlstr(jstatus.SelectedItem.Text)+"')";
+						sqlstr(status.SelectedItem.Text)+"','"+sqlstr(estatus.SelectedItem.Text)+"','"+sqlstr(jstatus.SelectedItem.Text)+"',"+picnum+")";
 				hsjdata.moddata(sql);
+				//保存后去掉原来的那条记录
+				System.Data.SqlClient.SqlCommand del=new System.Data.SqlClient.SqlCommand("delete ware where wareid=@wareid and id<>@id",new System.Data.SqlClient.SqlConnection(DataAccess.constr));
+				del.Parameters.AddWithValue("@wareid",Request["id"]);
+				del.Parameters.AddWithValue("@id",picnum);
+				del.Connection.Open();
+				del.ExecuteNonQuery();
+				del.Connection.Close();
 
 				///向服务器保存文件
 				System.Web.HttpFileCollection  hfc=System.Web.HttpContext.Current.Request.Files;
