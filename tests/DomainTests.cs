@@ -37,6 +37,7 @@ public class DomainTests
         Assert.Contains("example.TV", html[free..taken]);
         Assert.Contains("example.com", html[taken..closed]);
         Assert.Contains("example.xyz", html[closed..]);
+        Assert.Contains("example.&lt;i&gt;", b.Get("/domain/domain.aspx?domain=example&type=0&r0=" + Uri.EscapeDataString(".<i>")));
         Assert.Contains("非法字符", b.Get("/domain/domain.aspx?domain=a%20b&type=0&r0=.com"));
         Assert.Contains("非法字符", b.Get("/domain/domain.aspx?domain=&type=0"));
     }
@@ -59,9 +60,10 @@ public class DomainTests
         b.Get("/domain/clearCart.aspx");
         Assert.EndsWith("/domain/nosp.aspx", b.Url.AbsolutePath);
         Assert.DoesNotContain("HOST01", b.Get("/domain/003.aspx"));
-        // the product takes the slot that held shopcart.TV
+        // the product takes the first slot of the emptied cart
         b.Get("/domain/buy.aspx?id=HOST01");
         Assert.DoesNotContain("shopcart", b.Html);
+        Assert.Contains("delitem.aspx?id=1\"", b.Html);
     }
 
     [Fact]
@@ -151,6 +153,8 @@ public class DomainTests
         b.Url = new Uri(Browser.Root + "/domain/domain_reg.aspx");
         b.Post(new Dictionary<string, string> { ["CheckBox1"] = "a.com", ["CheckBox2"] = "a.net", ["CheckBox3"] = "a.org" });
         Assert.Contains("a.coma.neta.org", b.Html);
+        b.Post(new Dictionary<string, string> { ["CheckBox1"] = "<i>a.com", ["CheckBox3"] = "a.org" });
+        Assert.Contains("&lt;i&gt;a.coma.org", b.Html);
     }
 }
 
@@ -160,7 +164,7 @@ public class DomainAdminTests
     {
         var b = new Browser();
         b.Get("/domain/admin/AdminLoginPage.aspx");
-        b.Post(Click("ImageButton1", ("pass", Db.Run(Db.Domain, "select password from admin"))));
+        b.Post(Click("ImageButton1", ("pass", Db.Run(Db.Domain, "select password from admin where name='admin'"))));
         Assert.EndsWith("/domain/admin/001.aspx", b.Url.AbsolutePath);
         return b;
     }
@@ -177,7 +181,24 @@ public class DomainAdminTests
         visitor.Get("/domain/admin/AdminLoginPage.aspx");
         visitor.Post(Click("ImageButton1", ("pass", "wrong")));
         Assert.Contains("密码错误", visitor.Html);
-        SignIn().Get("/domain/admin/003.aspx");
+        var b = SignIn();
+        b.Get("/domain/admin/003.aspx");
+
+        // a visitor's deletes and edits change nothing and show nothing
+        foreach (var (page, table, column) in new[] { ("ad_deluser", "user_reg", "account"), ("ad_delpersonality", "personality", "name"), ("ad_delsuggest", "suggestion", "account") })
+        {
+            string id = Id(table, column, "kept" + table);
+            visitor.Get("/domain/admin/" + page + ".aspx?id=" + id);
+            Assert.EndsWith("/domain/index.aspx", visitor.Url.AbsolutePath);
+            Assert.Equal("1", Db.Run(Db.Domain, "select count(*) from " + table + " where id=?", id));
+        }
+        string user = Db.Run(Db.Domain, "insert into user_reg (account,password) values ('kept1','secretpw') returning id");
+        Assert.DoesNotContain("secretpw", visitor.Get("/domain/admin/ad_edituser.aspx?id=" + user));
+        Db.Run(Db.Domain, "insert into ordersheet (order_number,state) values ('K1','未付款')");
+        visitor.Get("/domain/admin/ad_delorder.aspx?order_number=K1");
+        (visitor.Html, visitor.Url) = (b.Get("/domain/admin/ad_editorder.aspx?order_number=K1"), b.Url);
+        visitor.Post(Click("ImageButton1", ("state", "已付款")));
+        Assert.Equal("未付款", Db.Run(Db.Domain, "select state from ordersheet where order_number='K1'"));
     }
 
     [Fact]
@@ -244,10 +265,12 @@ public class DomainAdminTests
         b.Post(new Dictionary<string, string> { ["sp_code"] = "0YM99", ["sp_name"] = "测试域名", ["price"] = "50", ["type"] = "空间", ["Button1"] = "添加" });
         Assert.Equal("测试域名|空间", Db.Run(Db.Domain, "select sp_name,type from shangping where sp_code='0YM99'"));
 
-        string old = Db.Run(Db.Domain, "select password from admin");
+        string old = Db.Run(Db.Domain, "select password from admin where name='admin'");
+        Db.Run(Db.Domain, "insert into admin (name, password) values ('other', 'theirs')");
         b.Get("/domain/admin/ChangePasswordPage.aspx");
         b.Post(Click("ImageButton1", ("newpass", "secret2"), ("passconfirm", "secret2")));
-        Assert.Equal("secret2", Db.Run(Db.Domain, "select password from admin"));
+        Assert.Equal("admin|secret2,other|theirs", Db.Run(Db.Domain, "select group_concat(name || '|' || password) from admin"));
+        Db.Run(Db.Domain, "delete from admin where name='other'");
         Db.Run(Db.Domain, "update admin set password=?", old);
     }
 }

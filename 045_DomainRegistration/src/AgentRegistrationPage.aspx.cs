@@ -62,7 +62,7 @@ namespace DomainRegistration {
 
 		private void ImageButton1_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
-			System.Data.SqlClient.SqlConnection Conn1 = new System.Data.SqlClient.SqlConnection("server=203.0.113.10;database=solnenor;uid=db_user;pwd=db_password");
+			System.Data.SqlClient.SqlConnection Conn1 = new System.Data.SqlClient.SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["db_user"].ConnectionString);
 			Conn1.Open();
 			string mySql="select * from user_reg where account = @account and password=@password";
 			System.Data.SqlClient.SqlCommand MyCommand = new System.Data.SqlClient.SqlCommand(mySql, Conn1);
@@ -99,7 +99,7 @@ namespace DomainRegistration {
 			if (RadioButton2.Checked) slevel="中级代理";
 			if (RadioButton3.Checked) slevel="高级代理";
 
-			System.Data.SqlClient.SqlConnection Conn2 = new System.Data.SqlClient.SqlConnection("server=203.0.113.10;database=solnenor;uid=db_user;pwd=db_password");
+			System.Data.SqlClient.SqlConnection Conn2 = new System.Data.SqlClient.SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["db_user"].ConnectionString);
 		    Conn2.Open();
 			mySql="insert into agent (account,agency_level,name,id_number,unit,tel,mobile_fax,email,address,post,website,explain,agent_date) values("
 				+"@account,@agency_level,@name,@id_number,@unit,@tel,@mobile_fax,"

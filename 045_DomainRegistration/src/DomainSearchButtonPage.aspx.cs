@@ -40,6 +40,7 @@ namespace DomainRegistration {
 
 		private void ImageButton1_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
+            if (!Page.IsValid) return;
             string domain,type;            
             string para = "";
             string[] root = new string[3];
@@ -62,7 +63,7 @@ namespace DomainRegistration {
                 root[2] = Checkbox3.Value;
                 para = para + "&r2=" + root[2];
             }
-            para = "domain="+domain+"&type="+type+para;
+            para = "domain="+HttpUtility.UrlEncode(domain)+"&type="+type+para;
             Response.Redirect("domain.aspx?"+para); 
 
 		}

@@ -125,7 +125,7 @@ namespace DomainRegistration {
       String parameters;
       // With domain "abc", English, and boxes 1 and 3 valued "com" and "net", this gives
       // "domain=abc&type=0&r0=com&r2=net".
-      parameters = "domain=" + Domain + "&type=" + Type + Rank;
+      parameters = "domain=" + HttpUtility.UrlEncode(Domain) + "&type=" + Type + Rank;
       // Redirect ends the response, so nothing placed after this line runs.
       Response.Redirect("domain.aspx?" + parameters);
     }

@@ -37,7 +37,7 @@ namespace DomainRegistration {
 
 		private void LogBtn_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
-			System.Data.SqlClient.SqlConnection Conn1 = new System.Data.SqlClient.SqlConnection("server=203.0.113.10;database=solnenor;uid=db_user;pwd=db_password");
+			System.Data.SqlClient.SqlConnection Conn1 = new System.Data.SqlClient.SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["db_user"].ConnectionString);
 			Conn1.Open();
 			string mySql="select * from user_reg where account = @account and password=@password and slevel<>'普通会员'";
 			System.Data.SqlClient.SqlCommand MyCommand = new System.Data.SqlClient.SqlCommand(mySql, Conn1);
@@ -57,6 +57,7 @@ namespace DomainRegistration {
 				Session["id"]= MyDataReader.GetValue(0);
                 string slevel  = MyDataReader.GetValue(22).ToString();
 				Session["slevel"]= slevel;
+				Conn1.Close();
 
 			switch(slevel)
 			
@@ -75,7 +76,6 @@ namespace DomainRegistration {
 					break;					
 
 				}
-				Conn1.Close();
 			}
 		}
 	}

@@ -60,7 +60,7 @@ public class LoginPage2 : System.Web.UI.Page
 	#region 用户账户确认
 	private void NextBtn_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 	{
-		SqlConnection mycn=new SqlConnection("server=203.0.113.10;database=solnenor;uid=SiteUser;pwd=YOUR_PASSWORD");
+		SqlConnection mycn=new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["SiteUser"].ConnectionString);
 		mycn.Open();
 		string mysel="select * from user_reg where account = @account";
 		SqlCommand mycmd=new SqlCommand(mysel,mycn);
@@ -91,7 +91,7 @@ public class LoginPage2 : System.Web.UI.Page
 	#region 密码查询
 	private void ImageButton1_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 	{
-		SqlConnection mycn=new SqlConnection("server=203.0.113.10;database=solnenor;uid=SiteUser;pwd=YOUR_PASSWORD");
+		SqlConnection mycn=new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["SiteUser"].ConnectionString);
 		mycn.Open();
 		string mysel="select * from user_reg where account = @account and reply=@reply";
 		SqlCommand mycmd=new SqlCommand(mysel,mycn);
@@ -122,7 +122,7 @@ public class LoginPage2 : System.Web.UI.Page
 	#endregion
 	private void logButton_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 	{
-		SqlConnection mycn=new SqlConnection("server=203.0.113.10;database=solnenor;uid=SiteUser;pwd=YOUR_PASSWORD");
+		SqlConnection mycn=new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["SiteUser"].ConnectionString);
 		mycn.Open();
 		string mysel="select * from user_reg where account = @account and password=@password";
 		SqlCommand mycmd=new SqlCommand(mysel,mycn);
@@ -138,8 +138,8 @@ public class LoginPage2 : System.Web.UI.Page
 		else{
 			Session["username"]=myr.GetValue(5).ToString(); 
 			Session["id"]=myr.GetValue(0); 
-			Response.Redirect("vip01d.aspx");
 			mycn.Close();
+			Response.Redirect("vip01d.aspx");
 		}
 	}
 		}

@@ -66,7 +66,7 @@ namespace DomainRegistration {
       if (female.Checked)
         Sex = "女士";
 
-      SqlConnection conn = new SqlConnection( "server=203.0.113.10;database=solnenor;uid=solnenor;pwd=<PASSWORD>" );
+      SqlConnection conn = new SqlConnection( System.Configuration.ConfigurationManager.ConnectionStrings["solnenor"].ConnectionString );
       conn.Open();  
 
       // Columns and values are matched by position, and each @ name needs its own Parameters.Add

@@ -12,7 +12,7 @@ namespace DomainRegistration {
 			if(Session["total"] == null)
 				Session["total"] = 0;
 
-			int total = Convert.ToInt16(Session["total"]) + 1;
+			int total = Convert.ToInt16(Session["total"]);
 
 			string id = "";
 			bool NotFound = true;

@@ -67,12 +67,12 @@ namespace DomainRegistration {
 						url[i]="http://www.onlinenic.com/cgi-bin/chinese/check_domain.cgi?domain="+HttpUtility.UrlEncode(Request["domain"])+"&type_encode="+HttpUtility.UrlEncode(Request["type"])+"&root="+HttpUtility.UrlEncode(r[i]);
 						string strTemp=GetURL(url[i]);
 						if (strTemp.IndexOf("<a href")>1)
-						CheckBoxList2.Items.Add(Request["domain"]+r[i].ToString()); //已注册
+						CheckBoxList2.Items.Add(HttpUtility.HtmlEncode(Request["domain"]+r[i].ToString())); //已注册
 						else
 						if (strTemp.IndexOf("!")>1)
-						CheckBoxList1.Items.Add(Request["domain"]+r[i].ToString());	//未注册
+						CheckBoxList1.Items.Add(HttpUtility.HtmlEncode(Request["domain"]+r[i].ToString()));	//未注册
 						else
-						CheckBoxList3.Items.Add(Request["domain"]+r[i].ToString());	//未开放注册
+						CheckBoxList3.Items.Add(HttpUtility.HtmlEncode(Request["domain"]+r[i].ToString()));	//未开放注册
 					}
 				}
 				IsOK=false;

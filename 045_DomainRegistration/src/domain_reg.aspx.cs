@@ -10,9 +10,9 @@ namespace DomainRegistration {
 		protected System.Web.UI.WebControls.Label Label1;
 	
 		private void Page_Load(object sender, System.EventArgs e) {
-			Label1.Text=Request.Form["CheckBox1"].ToString();
-			Label1.Text+=Request.Form["CheckBox2"].ToString();
-			Label1.Text+=Request.Form["CheckBox3"].ToString();
+			Label1.Text=HttpUtility.HtmlEncode(Request.Form["CheckBox1"]);
+			Label1.Text+=HttpUtility.HtmlEncode(Request.Form["CheckBox2"]);
+			Label1.Text+=HttpUtility.HtmlEncode(Request.Form["CheckBox3"]);
 		}
 
 		#region Web 窗体设计器生成的代码

@@ -7,7 +7,7 @@ namespace DomainRegistration.admin;
 
 /// <summary>
 /// Signs the administrator in against the password of the admin table (the one that
-/// ChangePasswordPage sets) and marks the session that the admin pages check.
+/// ChangePasswordPage sets) and marks the session that the admin pages check with the admin's name.
 /// </summary>
 public class AdminLoginPage : Page
 {
@@ -23,12 +23,13 @@ public class AdminLoginPage : Page
 
     private void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
-        var Conn = new SqlConnection("server=203.0.113.10;database=solnenor;uid=solnenor;pwd=YOUR_PASSWORD");
+        var Conn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["solnenor"].ConnectionString);
         Conn.Open();
         var Comm = new SqlCommand("select * from admin where password=@password", Conn);
         Comm.Parameters.AddWithValue("@password", pass.Text);
         var dr = Comm.ExecuteReader();
         bool found = dr.Read();
+        string name = found ? dr["name"].ToString() : "";
         dr.Close();
         Conn.Close();
         if (!found)
@@ -36,7 +37,7 @@ public class AdminLoginPage : Page
             Label1.Text = "密码错误";
             return;
         }
-        Session["admin_solnenor"] = "admin";
+        Session["admin_solnenor"] = name;
         Response.Redirect("001.aspx");
     }
 }

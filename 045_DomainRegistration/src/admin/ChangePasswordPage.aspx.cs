@@ -15,6 +15,8 @@ public class ChangePasswordPage : Page
 
     private void Page_Load(object sender, EventArgs e)
     {
+        if (Session["admin_solnenor"] == null)
+            Response.Redirect("../index.aspx");
     }
 
     protected override void OnInit(EventArgs e)
@@ -31,12 +33,14 @@ public class ChangePasswordPage : Page
 
     private void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
-        var Conn = new SqlConnection("server=203.0.113.10;database=solnenor;uid=solnenor;pwd=YOUR_PASSWORD");
+        var Conn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["solnenor"].ConnectionString);
         Conn.Open();
-        var sqlstr = " update admin set password=@password";
+        var sqlstr = " update admin set password=@password where name=@name";
         var Comm = new SqlCommand(sqlstr, Conn);
         Comm.Parameters.AddWithValue("@password", newpass.Text);
+        Comm.Parameters.AddWithValue("@name", Session["admin_solnenor"].ToString());
         Comm.ExecuteNonQuery();
         Comm.Dispose();
+        Conn.Close();
     }
 }

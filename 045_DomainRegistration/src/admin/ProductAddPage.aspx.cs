@@ -18,6 +18,8 @@ public class ProductAddPage : Page
 
     private void Page_Load(object sender, EventArgs e)
     {
+        if (Session["admin_solnenor"] == null)
+            Response.Redirect("../index.aspx");
     }
 
     protected override void OnInit(EventArgs e)
@@ -47,7 +49,7 @@ public class ProductAddPage : Page
         pu = p_unit.Text;
         sptype = type.SelectedItem.Text;
         price = this.price.Text;
-        var Conn = new SqlConnection("server=203.0.113.10;database=solnenor;uid=solnenor;pwd=YOUR_PASSWORD");
+        var Conn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["solnenor"].ConnectionString);
         Conn.Open();
         sqlstr = "insert into shangping (sp_code,sp_name,explain,price,p_unit,type) values(@sp_code,@sp_name,@explain,@price,@p_unit,@type)";
         var Comm = new SqlCommand(sqlstr, Conn);

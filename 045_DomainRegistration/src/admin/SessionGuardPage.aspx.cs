@@ -16,7 +16,7 @@ public class SessionGuardPage : Page
     // the rows that the list pages (001.aspx..009.aspx) show
     protected DataTable Rows(string sqlstr)
     {
-        var Conn = new SqlConnection("server=203.0.113.10;database=solnenor;uid=solnenor;pwd=YOUR_PASSWORD");
+        var Conn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["solnenor"].ConnectionString);
         var dt = new DataTable();
         new SqlDataAdapter(sqlstr, Conn).Fill(dt);
         return dt;

@@ -17,9 +17,11 @@ public class ad_addarticle : Page
 
     private void Page_Load(object sender, EventArgs e)
     {
+        if (Session["admin_solnenor"] == null)
+            Response.Redirect("../index.aspx");
         if (!IsPostBack)
         {
-            var Conn = new SqlConnection("server=203.0.113.10;database=solnenor;uid=solnenor;pwd=YOUR_PASSWORD");
+            var Conn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["solnenor"].ConnectionString);
             Conn.Open();
             var sqlstr = "Select * From class";
             var daad = new SqlDataAdapter(sqlstr, Conn);
@@ -29,6 +31,7 @@ public class ad_addarticle : Page
             art_class.DataTextField = "class";
             art_class.DataValueField = "class";
             art_class.DataBind();
+            Conn.Close();
             Label1.Text = DateTime.Now.ToString();
         }
     }
@@ -47,7 +50,7 @@ public class ad_addarticle : Page
 
     private void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
-        var Conn = new SqlConnection("server=203.0.113.10;database=solnenor;uid=solnenor;pwd=YOUR_PASSWORD");
+        var Conn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["solnenor"].ConnectionString);
         Conn.Open();
         var sqlstr = "insert into server (title,class,content,record_date) values(@title,@class,@content,@record_date)";
         var Comm = new SqlCommand(sqlstr, Conn);

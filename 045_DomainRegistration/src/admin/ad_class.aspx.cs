@@ -12,6 +12,8 @@ public class ad_class : Page
 
     private void Page_Load(object sender, EventArgs e)
     {
+        if (Session["admin_solnenor"] == null)
+            Response.Redirect("../index.aspx");
     }
 
     protected override void OnInit(EventArgs e)
@@ -28,7 +30,7 @@ public class ad_class : Page
 
     private void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
-        var Conn = new SqlConnection("server=203.0.113.10;database=solnenor;uid=solnenor;pwd=YOUR_PASSWORD");
+        var Conn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["solnenor"].ConnectionString);
         Conn.Open();
         var sqlstr = "insert into class(class) values(@class)";
         var Comm = new SqlCommand(sqlstr, Conn);

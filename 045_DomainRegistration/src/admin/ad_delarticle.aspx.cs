@@ -8,7 +8,9 @@ public class ad_delarticle : Page
 {
     private void Page_Load(object sender, EventArgs e)
     {
-        var Conn = new SqlConnection("server=203.0.113.10;database=solnenor;uid=solnenor;pwd=YOUR_PASSWORD");
+        if (Session["admin_solnenor"] == null)
+            Response.Redirect("../index.aspx");
+        var Conn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["solnenor"].ConnectionString);
         Conn.Open();
         var sqlstr = "delete from server where id=@id";
         var Comm = new SqlCommand(sqlstr, Conn);

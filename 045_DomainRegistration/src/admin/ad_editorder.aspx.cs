@@ -21,9 +21,11 @@ public class ad_editorder : Page
 
     private void Page_Load(object sender, EventArgs e)
     {
+        if (Session["admin_solnenor"] == null)
+            Response.Redirect("../index.aspx");
         if (!IsPostBack)
         {
-            var Conn = new SqlConnection("server=203.0.113.10;database=solnenor;uid=solnenor;pwd=YOUR_PASSWORD");
+            var Conn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["solnenor"].ConnectionString);
             Conn.Open();
             var sqlstr = "select * from ordersheet where order_number=@order_number";
             var Comm = new SqlCommand(sqlstr, Conn);
@@ -41,6 +43,9 @@ public class ad_editorder : Page
                 ftpname.Text = dr.GetValue(9).ToString();
                 ftppass.Text = dr.GetValue(10).ToString();
             }
+            dr.Close();
+            Comm.Dispose();
+            Conn.Close();
         }
     }
 
@@ -58,7 +63,7 @@ public class ad_editorder : Page
 
     private void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
-        var Conn = new SqlConnection("server=203.0.113.10;database=solnenor;uid=solnenor;pwd=YOUR_PASSWORD");
+        var Conn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["solnenor"].ConnectionString);
         Conn.Open();
         var sqlstr = "update ordersheet set state=@state, way=@way,explain=@explain, bdomain=@bdomain,ftpname=@ftpname,ftppass=@ftppass where order_number=@order_number";
         var Comm = new SqlCommand(sqlstr, Conn);

@@ -35,9 +35,11 @@ public class ad_edituser : Page
 
     private void Page_Load(object sender, EventArgs e)
     {
+        if (Session["admin_solnenor"] == null)
+            Response.Redirect("../index.aspx");
         if (!IsPostBack)
         {
-            var Conn = new SqlConnection("server=203.0.113.10;database=solnenor;uid=solnenor;pwd=YOUR_PASSWORD");
+            var Conn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["solnenor"].ConnectionString);
             Conn.Open();
             var sqlstr = "select * from user_reg where id = @id";
             var Comm = new SqlCommand(sqlstr, Conn);
@@ -101,7 +103,7 @@ public class ad_edituser : Page
             news = "女士";
         var xtel = tel.Text;
         var xfax = fax.Text;
-        var Conn = new SqlConnection("server=203.0.113.10;database=solnenor;uid=solnenor;pwd=YOUR_PASSWORD");
+        var Conn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["solnenor"].ConnectionString);
         sqlstr = "update user_reg set name=@name, password=@password,question=@question, reply=@reply, account=@account, ename=@ename, unit=@unit, eunit=@eunit, unit_py=@unit_py, unit_abr=@unit_abr, sex=@sex, province=@province, city=@city, ecity=@ecity, address=@address, eaddress=@eaddress, post=@post, mobile=@mobile, tel=@tel, fax=@fax, email=@email, slevel=@slevel, reg_date=@reg_date where id=@id";
         var Comm = new SqlCommand(sqlstr, Conn);
         Comm.Parameters.AddWithValue("@name", name.Text);

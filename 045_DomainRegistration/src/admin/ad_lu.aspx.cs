@@ -22,7 +22,7 @@ public class ad_lu : Page
 
         if (!IsPostBack)
         {
-            var Conn = new SqlConnection("server=203.0.113.10;database=solnenor;uid=solnenor;pwd=YOUR_PASSWORD");
+            var Conn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["solnenor"].ConnectionString);
             Conn.Open();
             var sqlstr = "select * from money_send where account =@account";
             var Comm = new SqlCommand(sqlstr, Conn);
@@ -61,7 +61,7 @@ public class ad_lu : Page
 
     private void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
-        var Conn = new SqlConnection("server=203.0.113.10;database=solnenor;uid=solnenor;pwd=YOUR_PASSWORD");
+        var Conn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["solnenor"].ConnectionString);
         var sqlstr = "insert into money_get (account,get_date,money,way,usefor,lu_date) values(@account,@get_date,@money,@way,@usefor,@lu_date)";
         var Comm = new SqlCommand(sqlstr, Conn);
         Comm.Parameters.AddWithValue("@account", account.Text);
