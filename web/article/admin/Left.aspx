@@ -5,9 +5,9 @@
 <% if (userclass > 0) { %>
 <a href="ArticleAdd.aspx" target="main">添加新闻</a><br>
 <a href="Upload.aspx" target="main">上传文件</a><br>
-<% } if (userclass == 1 || userclass == 2) { %>
+<% } if (userclass == Talradex_Admin_Class.SuperAdmin || userclass == Talradex_Admin_Class.Admin) { %>
 <a href="Article.aspx" target="main">新闻管理</a><br>
-<% } if (userclass == 1) { %>
+<% } if (userclass == Talradex_Admin_Class.SuperAdmin) { %>
 <a href="Class.aspx" target="main">分类管理</a><br>
 <a href="ClassAdd.aspx" target="main">添加分类</a><br>
 <a href="Nclass.aspx" target="main">二级分类管理</a><br>

@@ -1,4 +1,3 @@
-using Article.Admin;
 using Talradex.Users;
 using System.Web;
 using System.Web.SessionState;

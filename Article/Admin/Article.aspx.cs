@@ -10,7 +10,6 @@ using Talradex.Consts;
 using Talradex.Encode;
 using Talradex.Pager;
 using Talradex.Users;
-using Article.Admin;
 
 namespace Article.Admin
 {
@@ -31,7 +30,7 @@ namespace Article.Admin
 			Users users = NewUser();
 			// Only user classes 1 and 2 may use the page; anyone else gets a hidden page and the
 			// grid is never bound.
-			if(users.Class != 1 && users.Class !=2 )
+			if(users.Class != Talradex_Admin_Class.SuperAdmin && users.Class !=Talradex_Admin_Class.Admin )
 			{
 				Page.Visible=false;
 			}

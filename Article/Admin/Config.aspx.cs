@@ -29,7 +29,7 @@ namespace Article.Admin
             {
                 this.myConst = new MyConst(this.MapPath("../"+DataBase.pagepath+"/data"));
                 Users user=this.NewUser();
-                if(user.Class!=1)
+                if(user.Class!=Talradex_Admin_Class.SuperAdmin)
                     this.Page.Visible=false;
                 else
                     getConst();
@@ -71,7 +71,7 @@ namespace Article.Admin
         private bool isAdmin()
         {
             Users user=this.NewUser();
-            if(user.Class!=1)
+            if(user.Class!=Talradex_Admin_Class.SuperAdmin)
             {
                 this.Page.Visible=false;
                 return false;

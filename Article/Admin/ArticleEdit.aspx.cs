@@ -25,7 +25,7 @@ namespace Article.Admin
 
             Talradex.Users.Users users = NewUser();
 
-            if (users.Class != 1 && users.Class != 2)
+            if (users.Class != Talradex_Admin_Class.SuperAdmin && users.Class != Talradex_Admin_Class.Admin)
                 Page.Visible = false;
             else if (!Page.IsPostBack)
             {
@@ -117,7 +117,7 @@ namespace Article.Admin
 
         public void ClassID_Chang(Object sender, EventArgs e)
         {
-            NClassDataBind(Convert.ToUInt16(ClassID.SelectedItem.Value));
+            NClassDataBind(Convert.ToInt32(ClassID.SelectedItem.Value));
         }
 
         private void NClassDataBind(int classid)

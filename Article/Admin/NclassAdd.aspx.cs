@@ -6,7 +6,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using Article.Admin;
 
 namespace Article.Admin
 {
@@ -25,10 +24,10 @@ namespace Article.Admin
         {
             // Both handlers read the connection string from this object, so it must be built
             // before anything else on every request.
-            myConst = new global::Talradex.Consts.MyConst(MapPath(""));
-            global::Talradex.Users.Users MyUsers = NewUser();
+            myConst = new Talradex.Consts.MyConst(MapPath(""));
+            Talradex.Users.Users MyUsers = NewUser();
             // Users whose Class is not 1 get an empty page and nothing else runs.
-            if (MyUsers.Class != 1)
+            if (MyUsers.Class != Talradex_Admin_Class.SuperAdmin)
             {
                 this.Page.Visible = false;
                 return;

@@ -6,7 +6,7 @@ namespace Article.Admin {
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
 	using Talradex.Users;
-public class ClassAdd : global::Article.Admin.BasePage {
+public class ClassAdd : BasePage {
 
 	public System.Web.UI.WebControls.Label myLabel;
 	public System.Web.UI.HtmlControls.HtmlForm MyForm;
@@ -16,7 +16,7 @@ public class ClassAdd : global::Article.Admin.BasePage {
 		myConst=new Talradex.Consts.MyConst(MapPath(""));
 		Talradex.Users.Users myUsers=NewUser();
 		// Only Class 1 sees the page; hiding it leaves the form unrendered for everyone else.
-		if(myUsers.Class!=1) Page.Visible=false;
+		if(myUsers.Class!=Talradex_Admin_Class.SuperAdmin) Page.Visible=false;
 	}
 	public void Submit_OnClick(Object sender , EventArgs E) {
 		if(this.Page.IsPostBack && this.Page.IsValid && this.Page.Visible) {

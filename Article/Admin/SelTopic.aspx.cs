@@ -27,7 +27,7 @@ myConst =new MyConst(MapPath(""));
 myLabel.Style["text-align"]="center";
 myLabel.Visible=false;
 Users user=NewUser();
-{if(user.Class != 1)//管理组别为1的用户才能进入管理
+{if(user.Class != Talradex_Admin_Class.SuperAdmin)//管理组别为1的用户才能进入管理
 		{
 			Page.Visible = false; return ;	
 		}}

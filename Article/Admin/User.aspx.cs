@@ -25,7 +25,7 @@ namespace Article.Admin
 	        myConst=new MyConst(MapPath(""));
             Talradex.Users.Users tempUser=NewUser();
             //判断是否有权限
-            isSystemAdmin=(tempUser.Class==1);
+            isSystemAdmin=(tempUser.Class==Talradex_Admin_Class.SuperAdmin);
             // Only class 1 may use the page; for anyone else the whole page is hidden instead of
             // redirected.
             if(!isSystemAdmin) Page.Visible=false;

@@ -19,7 +19,7 @@ namespace Article.Admin
 		{
       myConst = new MyConst(MapPath("")) ; 
       Talradex.Users.Users curUser = NewUser() ;
-      if(curUser.Class == 1)
+      if(curUser.Class == Talradex_Admin_Class.SuperAdmin)
       {
 
         if(!Page.IsPostBack)
@@ -37,15 +37,15 @@ namespace Article.Admin
       if (Page.IsPostBack && Page.IsValid)
       {
         OleDbConnection conn = new OleDbConnection(myConst.ConnString);
-        OleDbDataAdapter conn1 = new OleDbDataAdapter("", conn);
+        OleDbDataAdapter adapter = new OleDbDataAdapter("", conn);
 
 				if(oldUsername.Value != Username.Text)
 				{
-					conn1.SelectCommand.CommandText = "select count(*) from admin where username=?";
-					conn1.SelectCommand.Parameters.Clear();
-					conn1.SelectCommand.Parameters.AddWithValue("@username", Username.Text);
+					adapter.SelectCommand.CommandText = "select count(*) from admin where username=?";
+					adapter.SelectCommand.Parameters.Clear();
+					adapter.SelectCommand.Parameters.AddWithValue("@username", Username.Text);
 					DataSet ds1 = new DataSet();
-					conn1.Fill(ds1,"admin");
+					adapter.Fill(ds1,"admin");
 					if((int)ds1.Tables[0].Rows[0][0] > 0)
 					{	
 						Label1.Text = "用户名 " + Username.Text + " 已经有人使用！" ;
@@ -53,12 +53,12 @@ namespace Article.Admin
 					}
 				}
 
-				conn1.SelectCommand.CommandText = "select * from admin where password=? and username=?";
-				conn1.SelectCommand.Parameters.Clear();
-				conn1.SelectCommand.Parameters.AddWithValue("@password", oldPassword.Text);
-				conn1.SelectCommand.Parameters.AddWithValue("@username", oldUsername.Value);
+				adapter.SelectCommand.CommandText = "select * from admin where password=? and username=?";
+				adapter.SelectCommand.Parameters.Clear();
+				adapter.SelectCommand.Parameters.AddWithValue("@password", oldPassword.Text);
+				adapter.SelectCommand.Parameters.AddWithValue("@username", oldUsername.Value);
         DataSet ds = new DataSet();		
-        conn1.Fill(ds,"admin");
+        adapter.Fill(ds,"admin");
         if( ds.Tables["admin"].Rows.Count == 0)
           Label1.Text = "旧密码错误";
         else

@@ -29,7 +29,7 @@ namespace Article.Admin
 				Users usr=NewUser();
 				// Only users whose Class is 1 see the page; everyone else gets a hidden page and
 				// no grid is bound.
-				if(usr.Class!=1)
+				if(usr.Class!=Talradex_Admin_Class.SuperAdmin)
 				{
 					this.Page.Visible=false;
 				}

@@ -20,8 +20,8 @@ namespace Article.Admin {
 
      public void Page_Load(Object sender, EventArgs E) {
         myConst = new MyConst(MapPath(""));      
-	    Talradex.Users.Users a=NewUser();
-	    if (a.Class!=1)
+	    Talradex.Users.Users user=NewUser();
+	    if (user.Class!=Talradex_Admin_Class.SuperAdmin)
 	      Page.Visible = false;  
 	 }
 

@@ -33,7 +33,7 @@ namespace Article.Admin
 
 			Users user=NewUser();
 			// Only users with Class 1 may use this page. Everyone else gets a blank page.
-			if(user.Class != 1)
+			if(user.Class != Talradex_Admin_Class.SuperAdmin)
 				Page.Visible = false;
 			else
 			{
@@ -97,8 +97,8 @@ namespace Article.Admin
 			myLabel.Visible=true;
 			
 			string mySql = "select NarticleNum from ANclass where Nclassid=?";
-			OleDbConnection myConnection0 = new OleDbConnection(myConst.ConnString);
-			OleDbDataAdapter myCommand = new OleDbDataAdapter(mySql,myConnection0);
+			OleDbConnection myConnection = new OleDbConnection(myConst.ConnString);
+			OleDbDataAdapter myCommand = new OleDbDataAdapter(mySql,myConnection);
 			myCommand.SelectCommand.Parameters.AddWithValue("Nclassid", MyDataGrid.DataKeys[e.Item.ItemIndex]);
 			DataSet myDataset =new DataSet();
 			myCommand.Fill(myDataset,"article");
@@ -109,13 +109,13 @@ namespace Article.Admin
 			else
 			{
 				mySql = "Delete from ANclass where Nclassid=?";
-				OleDbCommand Mycommand = new OleDbCommand(mySql,myConnection0);
-				Mycommand.Parameters.AddWithValue("Nclassid", MyDataGrid.DataKeys[e.Item.ItemIndex]);
+				OleDbCommand deleteCommand = new OleDbCommand(mySql,myConnection);
+				deleteCommand.Parameters.AddWithValue("Nclassid", MyDataGrid.DataKeys[e.Item.ItemIndex]);
 				try
 				{		
-					myConnection0.Open();
-					Mycommand.ExecuteNonQuery();
-					myConnection0.Close();
+					myConnection.Open();
+					deleteCommand.ExecuteNonQuery();
+					myConnection.Close();
 					myLabel.Text="<br>删除成功！";
 				}
 				catch

@@ -22,9 +22,9 @@ namespace Article.Admin
 		{
 			// myConst must be set here because Submit_OnClick takes its connection string from it.
 			this.myConst=new Talradex.Consts.MyConst(MapPath(""));
-			Talradex.Users.Users u=NewUser();
+			Talradex.Users.Users user=NewUser();
 			// Only users of Class 1 see the page; everyone else gets it hidden.
-			if(u.Class!=1)	
+			if(user.Class!=Talradex_Admin_Class.SuperAdmin)	
 				this.Page.Visible=false;
 		}
 

@@ -14,9 +14,9 @@ namespace Article.Admin
 		{
 			// Config must load before NewUser, which may rely on it.
 			myConst=new MyConst(MapPath(""));
-			Users u=NewUser();
+			Users user=NewUser();
 			// Permission level drives which menu items appear.
-			userclass=u.Class;
+			userclass=user.Class;
 		}
 	}
 }

@@ -12,9 +12,9 @@ namespace Article.Admin
 			// Settings are loaded from this page's mapped folder before the admin check reads
 			// them.
 			myConst = new Talradex.Consts.MyConst(MapPath(""));
-			Talradex.Users.Users oU = NewUser();
+			Talradex.Users.Users user = NewUser();
 			// Non-admins get an invisible page, so nothing of the page is rendered to them.
-			if(!oU.IsAdmin)//无效登陆
+			if(!user.IsAdmin)//无效登陆
 					this.Page.Visible=false;
 			else
 				CopyRight.Text = myConst.Copyright;
