@@ -9,7 +9,7 @@ namespace Article
     /// <summary>
     /// 显示文章列表
     /// </summary>
-    public class Search : Article.BasePageSearch
+    public class Search : BasePageSearch
     {
         public System.Web.UI.WebControls.Label CopyRight;
         public System.Web.UI.WebControls.Label myLabel;

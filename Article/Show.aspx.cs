@@ -4,7 +4,6 @@ using System.Data.OleDb;
 using System.Web;
 using System.Web.UI.WebControls;
 using Talradex.Encode;
-using Article;
 namespace Article
 {
 	public class Show : BasePage

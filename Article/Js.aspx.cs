@@ -40,7 +40,7 @@ namespace Article
 		{
 			string strSql,URL,strClass;
 			StringBuilder b = new StringBuilder();
-			int osNum=0;
+			int num=0;
 
 			URL="http://"+Request.Url.Authority+Request.Url.AbsolutePath;
 			// Strips "js.aspx", in whatever case the request spells it, so the links point at
@@ -132,9 +132,9 @@ namespace Article
 				else
 					b.Append("</font>");
 				b.Append("<br>");
-				osNum++;
+				num++;
 			}
-			if(osNum==0)
+			if(num==0)
 				b.Append("&nbsp;暂 时 没 有 相 应 新 闻");
 			myReader.Close();
 			Response.Write("document.write(\"");

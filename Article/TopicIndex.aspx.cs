@@ -18,10 +18,8 @@ namespace Article
         {
             string tmpstr;
             StringBuilder mySB = new StringBuilder();
-            StringBuilder tempsb = new StringBuilder();
-            tempsb.Append("newsTopicIndex");
             // A cache hit writes the stored HTML and skips all database work.
-            tmpstr = (string)Cache[tempsb.ToString()];
+            tmpstr = (string)Cache["newsTopicIndex"];
             if (tmpstr != null)
             {
                 Response.Write(tmpstr);
@@ -34,7 +32,7 @@ namespace Article
                 Response.Write(mySB.ToString());
                 // The fragment is cached by absolute expiry after myConst.CacheTime seconds;
                 // TimeSpan.Zero disables sliding expiry, so frequent hits do not keep it alive.
-                Cache.Insert(tempsb.ToString(), mySB.ToString(), null, DateTime.Now.AddSeconds(myConst.CacheTime),
+                Cache.Insert("newsTopicIndex", mySB.ToString(), null, DateTime.Now.AddSeconds(myConst.CacheTime),
                                 TimeSpan.Zero);
             }
         }

@@ -30,7 +30,7 @@ namespace Article {
 			Response.Write(mySB.ToString());
 			
 			//插入缓存
-			Cache.Insert("newsHotIndex",mySB.ToString(),null,DateTime.Now.AddSeconds((double)myConst.CacheTime),TimeSpan.Zero);
+			Cache.Insert("newsHotIndex",mySB.ToString(),null,DateTime.Now.AddSeconds(myConst.CacheTime),TimeSpan.Zero);
 		}
 
 		//读热门新闻

@@ -74,10 +74,10 @@ namespace Article
 			string Q3;
 			string pageParam;
 			int num;
-			int intPageSize;
+			int intPageCount;
 			int i=0;
 			int maxLen=100;
-			int widthMax=6;			//每页显示的图片新闻数
+			int intPageSize=6;			//每页显示的图片新闻数
 			int intPageNow;
 			//获取当前页数
 			if (Request.QueryString["page"]!=null)
@@ -93,11 +93,11 @@ namespace Article
 			if (classID>0)
 			{
 				Q1="select imgnewsNum from Aclass where classID="+classID;
-				Q2="select top "+widthMax+" articleID, title, content, titleImg, dateandtime from article where imgnews<>0 and classID="+classID+" order by articleID desc";
-				// Pages after the first skip the newest widthMax*(page-1) picture articles by
+				Q2="select top "+intPageSize+" articleID, title, content, titleImg, dateandtime from article where imgnews<>0 and classID="+classID+" order by articleID desc";
+				// Pages after the first skip the newest intPageSize*(page-1) picture articles by
 				// taking only IDs below every skipped ID; with page 3 and 6 per page, the 12
 				// newest are skipped.
-				Q3="select top "+widthMax+" articleID, title, content, titleImg, dateandtime from article where imgnews<>0 and Classid="+classID+"  and articleid<all(select top "+widthMax*(intPageNow-1)+" articleID from article  where imgnews<>0 and ClassID="+classID+" order by articleid desc) order by articleid desc";
+				Q3="select top "+intPageSize+" articleID, title, content, titleImg, dateandtime from article where imgnews<>0 and Classid="+classID+"  and articleid<all(select top "+intPageSize*(intPageNow-1)+" articleID from article  where imgnews<>0 and ClassID="+classID+" order by articleid desc) order by articleid desc";
 				pageParam="&ClassID="+classID;
 			}
 			else
@@ -105,8 +105,8 @@ namespace Article
 				// In the all-categories case the total comes from the first row of const, not from
 				// counting articles.
 				Q1="select top 1 imgNewsNum from const ";
-				Q2="select top "+widthMax+" articleID, title, content, titleImg, dateandtime from article where imgNews<>0 order by articleID desc";
-				Q3="select top "+widthMax+" articleID, title, content, titleImg, dateandtime from article where imgNews<>0  and articleid<all(select top "+widthMax*(intPageNow-1)+" articleID from article  where imgNews<>0 order by articleid desc) order by articleid desc";
+				Q2="select top "+intPageSize+" articleID, title, content, titleImg, dateandtime from article where imgNews<>0 order by articleID desc";
+				Q3="select top "+intPageSize+" articleID, title, content, titleImg, dateandtime from article where imgNews<>0  and articleid<all(select top "+intPageSize*(intPageNow-1)+" articleID from article  where imgNews<>0 order by articleid desc) order by articleid desc";
 				pageParam="";
 			}
 			//执行Q1查询语句，获得该系统图片新闻的总数
@@ -125,7 +125,7 @@ namespace Article
 			}
 			this.myReader.Close();
 			// Page count rounds up: 13 picture articles at 6 per page give 3 pages.
-			intPageSize=Convert.ToInt32(Math.Ceiling(Convert.ToDouble(num)/widthMax));
+			intPageCount=Convert.ToInt32(Math.Ceiling(Convert.ToDouble(num)/intPageSize));
 			//执行查询语句
 			if (intPageNow==1)
 			  this.myCommand.CommandText=Q2;
@@ -199,7 +199,7 @@ namespace Article
 			Response.Write("</table>");
 			this.myReader.Close();
 			//实例化p对象
-			Pager p = new Pager(intPageNow,num,widthMax,pageParam);
+			Pager p = new Pager(intPageNow,num,intPageSize,pageParam);
 			Response.Write("<table width=95% align=center height=40><tr><td align=center>");
 			Response.Write(p.Text);
 			Response.Write("</td></tr></table>");

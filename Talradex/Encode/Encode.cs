@@ -15,7 +15,7 @@ namespace Talradex.Encode
 		//转换字符串中的单引号
 		public static string StrEncode(string str)
 		{
-			str=str.Replace(Convert.ToString("'"),"’");
+			str=str.Replace("'","’");
 			str=str.TrimEnd();
 			return str;
 		}

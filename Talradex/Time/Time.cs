@@ -11,7 +11,7 @@ namespace Talradex.Time
 		
 		public static string FormatTime(DateTime theTime)
 		{
-			DateTime tmpTime = DateTime.Today.AddDays(-1);
+			DateTime yesterday = DateTime.Today.AddDays(-1);
 			
 			// Today checked first; later times, if any, also read as today.
 			if (theTime >= DateTime.Today)
@@ -19,7 +19,7 @@ namespace Talradex.Time
 				// Minute is not zero-padded: 9:05 renders as "9:5".
 				return "今 " + theTime.Hour + ":" + theTime.Minute;
 			}
-			else if (theTime >= tmpTime)
+			else if (theTime >= yesterday)
 			{
 				return "昨 " + theTime.Hour + ":" + theTime.Minute;
 			}

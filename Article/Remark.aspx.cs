@@ -71,16 +71,16 @@ namespace Article
 			string CommandSql;
 			string MoveString;
 			int countRec;
-			int Page;
+			int pageNum;
 			if(Request.QueryString["page"]!=null)
-				Page=int.Parse(Request.QueryString["page"]);
+				pageNum=int.Parse(Request.QueryString["page"]);
 			else
-				Page=1;
+				pageNum=1;
 			TotalCommand="select remarkNum from article where articleID="+ArticleID;
 			CommandSql="select top "+myConst.PageSize+" username, body, face, dateandtime from remark where articleID="+ArticleID+" order by remarkID desc";
 			// Page N skips the PageSize*(N-1) newest remarkIDs and takes the next PageSize. For
 			// example, with PageSize 10 and page 3 it skips the 20 newest and shows the next 10.
-			MoveString="select top "+myConst.PageSize+" username, body, face, dateandtime from remark where ArticleID="+ArticleID+"  and remarkID<all(select top "+myConst.PageSize*(Page-1)+" remarkID from remark  where ArticleID="+ArticleID+" order by remarkID desc) order by remarkID desc" ;
+			MoveString="select top "+myConst.PageSize+" username, body, face, dateandtime from remark where ArticleID="+ArticleID+"  and remarkID<all(select top "+myConst.PageSize*(pageNum-1)+" remarkID from remark  where ArticleID="+ArticleID+" order by remarkID desc) order by remarkID desc" ;
 			string LinkString="&ID="+ArticleID;
 			myCommand.CommandText=TotalCommand;
 			myReader=myCommand.ExecuteReader();
@@ -96,7 +96,7 @@ namespace Article
 			myReader.Close();			
 
 			// Page 1 uses the plain query with nothing to skip.
-			if(Page == 1) 
+			if(pageNum == 1) 
 				myCommand.CommandText = CommandSql;
 			else 
 				myCommand.CommandText = MoveString;
@@ -105,7 +105,7 @@ namespace Article
 			myRepeater.DataSource = myReader;
 			myRepeater.DataBind();
 			myReader.Close();	
-			Pager page = new Pager(Page, countRec, myConst.PageSize, LinkString);
+			Pager page = new Pager(pageNum, countRec, myConst.PageSize, LinkString);
 			PageLabel.Text=page.Text;
 		}
 	}

@@ -27,10 +27,8 @@ namespace Article
             //读缓存判断是否有首页
             string indexstr;
             StringBuilder mySB = new StringBuilder();
-            StringBuilder strb = new StringBuilder();
-            strb.Append("newsImgIndex");
             // Null means the markup was never cached or has expired, so it is rebuilt.
-            indexstr = (string)Cache[strb.ToString()];
+            indexstr = (string)Cache["newsImgIndex"];
             if (indexstr != null)
             {
                 Response.Write(indexstr);
@@ -45,7 +43,7 @@ namespace Article
                 Response.Write(mySB.ToString());
                 // The whole page is cached under one shared key with an absolute expiry of
                 // CacheTime seconds; TimeSpan.Zero means reads do not extend it.
-                Cache.Insert(strb.ToString(), mySB.ToString(), null, System.DateTime.Now.AddSeconds(myConst.CacheTime),System.TimeSpan.Zero );
+                Cache.Insert("newsImgIndex", mySB.ToString(), null, System.DateTime.Now.AddSeconds(myConst.CacheTime),System.TimeSpan.Zero );
             }
         }
 
