@@ -60,11 +60,11 @@ namespace bribevex
 			if(Page.IsValid)
 			{
                       
-				string strs="select pasw from userinfo where username=@name and mail=@mail";
+				string sql="select pasw from userinfo where username=@name and mail=@mail";
  
-				if(hsjdata.datareader(strs,new SqlParameter("@name",this.name.Value),new SqlParameter("@mail",this.mail.Value))==true)
+				if(hsjdata.datareader(sql,new SqlParameter("@name",this.name.Value),new SqlParameter("@mail",this.mail.Value))==true)
 				{
-					string strs1=this.hsjdata.readout(strs,0,new SqlParameter("@name",this.name.Value),new SqlParameter("@mail",this.mail.Value));
+					string pasw=this.hsjdata.readout(sql,0,new SqlParameter("@name",this.name.Value),new SqlParameter("@mail",this.mail.Value));
 					
 					try
 					{
@@ -75,7 +75,7 @@ namespace bribevex
 						string Body="尊敬的cacool用户，您好！";
 						Body+="\n这是系统发出的你的用户帐号:";
 						Body+="\n\n用户名:"+this.mail.Value;
-						Body+="\n密码:"+strs1;
+						Body+="\n密码:"+pasw;
 						ms.Body=Body;
 						SmtpMail.Send(ms);
 						Page.RegisterStartupScript("warnings","<script>confirm('系统已发出邮件，请确认！');</script>");

@@ -21,11 +21,11 @@ namespace bribevex
 	
 
 
-		public HttpCookie cookieyn165=new HttpCookie("www.solnenor.com/page");
+		public HttpCookie regionCookie=new HttpCookie("www.solnenor.com/page");
 		private void Page_Load(object sender, System.EventArgs e)
 		{			
 			DateTime dd=new DateTime(2999,4,3);
-			cookieyn165.Expires=dd;	
+			regionCookie.Expires=dd;	
 		}
 
 		#region Web Form 设计器生成的代码
@@ -62,10 +62,10 @@ namespace bribevex
 			if (RememberCheckBox.Checked!=true)
 			{
 				DateTime dd=DateTime.Now.AddHours(12);
-					cookieyn165.Expires=dd;	
+					regionCookie.Expires=dd;	
 			}
-				cookieyn165.Value="chinese";
-				Response.Cookies.Add(cookieyn165);
+				regionCookie.Value="chinese";
+				Response.Cookies.Add(regionCookie);
 			Response.Redirect ("index.aspx");
 		}
 
@@ -74,10 +74,10 @@ namespace bribevex
 			if ((RememberCheckBox.Checked!=true)&&(RememberCheckBox.Checked!=true))
 			{
 				DateTime dd=DateTime.Now.AddHours(12);
-				cookieyn165.Expires=dd;	
+				regionCookie.Expires=dd;	
 			}
-				cookieyn165.Value="hongk";
-				Response.Cookies.Add(cookieyn165);
+				regionCookie.Value="hongk";
+				Response.Cookies.Add(regionCookie);
 				Response.Redirect ("index.aspx");
 		}
 
@@ -118,10 +118,10 @@ namespace bribevex
 			if ((RememberCheckBox.Checked!=true)&&(RememberCheckBox.Checked!=true))
 			{
 				DateTime dd=DateTime.Now.AddHours(12);
-				cookieyn165.Expires=dd;	
+				regionCookie.Expires=dd;	
 			}
-				cookieyn165.Value="taiwan";
-				Response.Cookies.Add(cookieyn165);
+				regionCookie.Value="taiwan";
+				Response.Cookies.Add(regionCookie);
 				Response.Redirect ("index.aspx");
 		}
 
@@ -130,10 +130,10 @@ namespace bribevex
 			if ((RememberCheckBox.Checked!=true)&&(RememberCheckBox.Checked!=true))
 			{
 				DateTime dd=DateTime.Now.AddHours(12);
-				cookieyn165.Expires=dd;	
+				regionCookie.Expires=dd;	
 			}
-				cookieyn165.Value="usa";
-				Response.Cookies.Add(cookieyn165);
+				regionCookie.Value="usa";
+				Response.Cookies.Add(regionCookie);
 				Response.Redirect ("index.aspx");
 		}
 
@@ -142,10 +142,10 @@ namespace bribevex
 			if ((RememberCheckBox.Checked!=true)&&(RememberCheckBox.Checked!=true))
 			{
 				DateTime dd=DateTime.Now.AddHours(12);
-				cookieyn165.Expires=dd;	
+				regionCookie.Expires=dd;	
 			}
-				cookieyn165.Value="uro";
-				Response.Cookies.Add(cookieyn165);
+				regionCookie.Value="uro";
+				Response.Cookies.Add(regionCookie);
 				Response.Redirect ("index.aspx");
 		}
 
@@ -154,10 +154,10 @@ namespace bribevex
 			if ((RememberCheckBox.Checked!=true)&&(RememberCheckBox.Checked!=true))
 			{
 				DateTime dd=DateTime.Now.AddHours(12);
-				cookieyn165.Expires=dd;	
+				regionCookie.Expires=dd;	
 			}
-				cookieyn165.Value="sigapo";
-				Response.Cookies.Add(cookieyn165);
+				regionCookie.Value="sigapo";
+				Response.Cookies.Add(regionCookie);
 				Response.Redirect ("index.aspx");
 		}
 
@@ -166,10 +166,10 @@ namespace bribevex
 			if ((RememberCheckBox.Checked!=true)&&(RememberCheckBox.Checked!=true))
 			{
 				DateTime dd=DateTime.Now.AddHours(12);
-				cookieyn165.Expires=dd;	
+				regionCookie.Expires=dd;	
 			}
-				cookieyn165.Value="jp";
-				Response.Cookies.Add(cookieyn165);
+				regionCookie.Value="jp";
+				Response.Cookies.Add(regionCookie);
 				Response.Redirect ("index.aspx");
 		}
 	}

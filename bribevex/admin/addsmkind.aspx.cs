@@ -44,7 +44,7 @@ namespace bribevex.admin
 		{
 			// The cast needs the grid's key to come back as an int; any other type throws
 			// InvalidCastException.
-			int MyID=(int)this.dg1.DataKeys[(int)E.Item.ItemIndex];
+			int MyID=(int)this.dg1.DataKeys[E.Item.ItemIndex];
 			string MyStr="Delete smallkind WHERE id="+MyID;
 			try{hsjdata.moddata(MyStr);}
 			catch(Exception er){throw(er);}
@@ -63,10 +63,10 @@ namespace bribevex.admin
 		}
 		protected void usersoft_Update(Object sender,DataGridCommandEventArgs E)
 		{
-			int MyID=(int)this.dg1.DataKeys[(int)E.Item.ItemIndex];
+			int MyID=(int)this.dg1.DataKeys[E.Item.ItemIndex];
 			// In edit mode the name is the TextBox that is the first control of the first cell, so
 			// moving that column breaks this cast.
-			string bigkindname=((System.Web.UI.WebControls.TextBox)((System.Web.UI.WebControls.TableRow)E.Item).Cells[0].Controls[0]).Text;
+			string bigkindname=((System.Web.UI.WebControls.TextBox)E.Item.Cells[0].Controls[0]).Text;
 			string MyStr="update smallkind set kindname='"+bigkindname.Replace("'","''")+"' WHERE id="+MyID;
 			try{hsjdata.moddata(MyStr);}
 			catch(Exception er){throw(er);}

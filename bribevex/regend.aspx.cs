@@ -28,20 +28,20 @@ namespace bribevex
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			string sql="select * from userinfo where mail='"+Session["mail"].ToString().Replace("'","''")+"'";
-			System.Data.SqlClient.SqlDataReader ss=hsjdata.readrow(sql);
-			getmail=ss.GetValue(0).ToString();
-			getpasw=ss.GetValue(1).ToString();
-			getname=ss.GetValue(2).ToString();
-			getsex=ss.GetValue(3).ToString();
-			getcmail=ss.GetValue(4).ToString();
-			getmobile=ss.GetValue(5).ToString();
-			getphone=ss.GetValue(8).ToString()+" "+ss.GetValue(9).ToString()+" "+ss.GetValue(10).ToString()+" "+ss.GetValue(11).ToString();
-			getfax=ss.GetValue(12).ToString()+" "+ss.GetValue(13).ToString()+" "+ss.GetValue(14).ToString()+" "+ss.GetValue(15).ToString();
-			getland=ss.GetValue(16).ToString();
-			getaddr=ss.GetValue(17).ToString();
-			getpost=ss.GetValue(18).ToString();
-			getmoveid=ss.GetValue(19).ToString();
-			ss.Close();
+			System.Data.SqlClient.SqlDataReader reader=hsjdata.readrow(sql);
+			getmail=reader.GetValue(0).ToString();
+			getpasw=reader.GetValue(1).ToString();
+			getname=reader.GetValue(2).ToString();
+			getsex=reader.GetValue(3).ToString();
+			getcmail=reader.GetValue(4).ToString();
+			getmobile=reader.GetValue(5).ToString();
+			getphone=reader.GetValue(8).ToString()+" "+reader.GetValue(9).ToString()+" "+reader.GetValue(10).ToString()+" "+reader.GetValue(11).ToString();
+			getfax=reader.GetValue(12).ToString()+" "+reader.GetValue(13).ToString()+" "+reader.GetValue(14).ToString()+" "+reader.GetValue(15).ToString();
+			getland=reader.GetValue(16).ToString();
+			getaddr=reader.GetValue(17).ToString();
+			getpost=reader.GetValue(18).ToString();
+			getmoveid=reader.GetValue(19).ToString();
+			reader.Close();
 			
 		}
 

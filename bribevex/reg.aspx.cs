@@ -114,15 +114,15 @@ namespace bribevex
 				else 
 					if (womendio.Checked)
 						sex="女士";
-				string ds="no";
-				string eg="no";
+				string newsletter="no";
+				string partner="no";
 				if (NewsletterCheckBox.Checked)
-					ds="yes";
+					newsletter="yes";
 				if (PartnerCheckBox.Checked)
-					eg="yes";
+					partner="yes";
 				string sqlv="select * from userinfo where mail='"+Quote(mail.Value)+"'";
 
-				if (Session["checknum"]==null || Session["checknum"].ToString()!=checknum.Value.ToString())
+				if (Session["checknum"]==null || Session["checknum"].ToString()!=checknum.Value)
 				this.RegisterStartupScript("warnings","<script>confirm('对不起，你填入的注册认证码不正确！');</script>");
 				else
 
@@ -135,7 +135,7 @@ namespace bribevex
 
 						sqlv="insert into userinfo values('"+Quote(mail.Value)+"','"
 							+Quote(pasw1.Value.ToLower())+"','"+Quote(name.Value)+"','"+sex+
-							"','"+Quote(secdmail.Value)+"','"+Quote(mobile.Value)+"','"+ds+"','"+eg+
+							"','"+Quote(secdmail.Value)+"','"+Quote(mobile.Value)+"','"+newsletter+"','"+partner+
 							"','"+Quote(phone1.Value)+"','"+Quote(phone2.Value)+"','"+Quote(phone3.Value)+"','"+Quote(phone4.Value)+
 							"','"+Quote(FaxAreaCode.Value)+"','"+Quote(FaxNumberPart1.Value)+"','"+Quote(FaxNumberPart2.Value)+"','"+Quote(FaxExtension.Value)+
 							"','"+Quote(land.Value)+"','"+Quote(addrs.Value)+"','"+Quote(postnum.Value)+"','"+getmovenum()+"')";

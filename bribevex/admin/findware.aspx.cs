@@ -144,7 +144,7 @@ namespace bribevex.admin
 		{
 			// Rows come from seeware, but the delete targets ware by the same id. The key must be
 			// a decimal or the cast throws.
-			decimal MyID=(decimal)this.dg1.DataKeys[(int)E.Item.ItemIndex];
+			decimal MyID=(decimal)this.dg1.DataKeys[E.Item.ItemIndex];
 			string MyStr="Delete ware WHERE id="+MyID;
 			try{hsjdata.moddata(MyStr);}
 			catch(Exception er){throw(er);}

@@ -76,7 +76,7 @@ namespace bribevex.admin
 		}
 		protected void usersoft_Delete(Object sender,DataGridCommandEventArgs E)
 		{
-			int MyID=(int)this.dg1.DataKeys[(int)E.Item.ItemIndex];
+			int MyID=(int)this.dg1.DataKeys[E.Item.ItemIndex];
 			// Only the bigkind row is removed; smallkind rows carrying this id as bigid are not
 			// touched here.
 			string MyStr="Delete bigkind WHERE id="+MyID;
@@ -97,10 +97,10 @@ namespace bribevex.admin
 		}
 		protected void usersoft_Update(Object sender,DataGridCommandEventArgs E)
 		{
-			int MyID=(int)this.dg1.DataKeys[(int)E.Item.ItemIndex];
+			int MyID=(int)this.dg1.DataKeys[E.Item.ItemIndex];
 			// The edited name is read from the TextBox in the first cell, so that column must stay
 			// first.
-			string bigkindname=((System.Web.UI.WebControls.TextBox)((System.Web.UI.WebControls.TableRow)E.Item).Cells[0].Controls[0]).Text;
+			string bigkindname=((System.Web.UI.WebControls.TextBox)E.Item.Cells[0].Controls[0]).Text;
 			string MyStr="update bigkind set name='"+bigkindname.Replace("'","''")+"' WHERE id="+MyID;
 			try{hsjdata.moddata(MyStr);}
 			catch(Exception er){throw(er);}

@@ -86,7 +86,7 @@ namespace bribevex
 				// each code serves one try; a failed try shows a fresh page with a new code
 				object checknum=Session["checknum"];
 				Session.Remove("checknum");
-				if (checknum==null || checkid.Value.ToString()!=checknum.ToString())
+				if (checknum==null || checkid.Value!=checknum.ToString())
 					Response.Write("<script>alert('对不起，你所填的认证码不正确！');location.href=location.href</script>");
 
 				else
