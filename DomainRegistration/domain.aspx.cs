@@ -24,7 +24,7 @@ namespace DomainRegistration {
 			MSXML.XMLHTTPRequestClass httpObj=new MSXML.XMLHTTPRequestClass();
 			httpObj.open("GET",url,"False","","");//open(GET,url,async,username,password)
 			httpObj.send("");//send(body)
-			string strout= httpObj.responseText.ToString();
+			string strout= httpObj.responseText;
 			return strout;
 		}
 
@@ -33,7 +33,7 @@ namespace DomainRegistration {
 				Panel3.Visible=true; //域名为空
 			else
 			{
-			 string temp = Request["domain"].ToString();
+			 string temp = Request["domain"];
 				
 			 bool IsOK=true;
 				
@@ -47,7 +47,7 @@ namespace DomainRegistration {
 				  	Panel3.Visible=true;
 				else
 				{
-				Session["domain"]=Request["domain"].ToString();
+				Session["domain"]=Request["domain"];
 				string[] r=new string[13];
 				int i;
 			
@@ -67,12 +67,12 @@ namespace DomainRegistration {
 						url[i]="http://www.onlinenic.com/cgi-bin/chinese/check_domain.cgi?domain="+HttpUtility.UrlEncode(Request["domain"])+"&type_encode="+HttpUtility.UrlEncode(Request["type"])+"&root="+HttpUtility.UrlEncode(r[i]);
 						string strTemp=GetURL(url[i]);
 						if (strTemp.IndexOf("<a href")>1)
-						CheckBoxList2.Items.Add(HttpUtility.HtmlEncode(Request["domain"]+r[i].ToString())); //已注册
+						CheckBoxList2.Items.Add(HttpUtility.HtmlEncode(Request["domain"]+r[i])); //已注册
 						else
 						if (strTemp.IndexOf("!")>1)
-						CheckBoxList1.Items.Add(HttpUtility.HtmlEncode(Request["domain"]+r[i].ToString()));	//未注册
+						CheckBoxList1.Items.Add(HttpUtility.HtmlEncode(Request["domain"]+r[i]));	//未注册
 						else
-						CheckBoxList3.Items.Add(HttpUtility.HtmlEncode(Request["domain"]+r[i].ToString()));	//未开放注册
+						CheckBoxList3.Items.Add(HttpUtility.HtmlEncode(Request["domain"]+r[i]));	//未开放注册
 					}
 				}
 				IsOK=false;
@@ -120,7 +120,7 @@ namespace DomainRegistration {
 			//初始化共享的域名后缀表
 			if(SharedState.SharedTable==null)
 			{
-				System.Collections.Hashtable myHashTable=new System.Collections.Hashtable(26,(float)0.5);//初始容量，加载因子
+				System.Collections.Hashtable myHashTable=new System.Collections.Hashtable(26,0.5f);//初始容量，加载因子
 
 				myHashTable.Add(".com",0);
 				myHashTable.Add(".net",1);

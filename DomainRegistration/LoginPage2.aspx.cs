@@ -65,23 +65,23 @@ public class LoginPage2 : System.Web.UI.Page
 		string mysel="select * from user_reg where account = @account";
 		SqlCommand mycmd=new SqlCommand(mysel,mycn);
 		mycmd.Parameters.Add(new SqlParameter("@account", account.Text));
-		SqlDataReader myr=mycmd.ExecuteReader();
-		if(!myr.Read())
+		SqlDataReader myReader=mycmd.ExecuteReader();
+		if(!myReader.Read())
 		{
 			Label1.Text="对不起，无该用户！";
 			Label1.Visible=true;
 			mycn.Close();
-			myr.Close();
+			myReader.Close();
 		}
 		else
 		{
 
 			Panel1.Visible=false;
-			Label2.Text=myr.GetValue(3).ToString() ;
+			Label2.Text=myReader.GetValue(3).ToString() ;
 			Panel2.Visible=true;
 			Label5.Visible=false;
 			mycn.Close();
-			myr.Close();
+			myReader.Close();
 
 	   
 		}
@@ -97,8 +97,8 @@ public class LoginPage2 : System.Web.UI.Page
 		SqlCommand mycmd=new SqlCommand(mysel,mycn);
 		mycmd.Parameters.Add(new SqlParameter("@account", account.Text));
 		mycmd.Parameters.Add(new SqlParameter("@reply", reply.Text));
-		SqlDataReader myr=mycmd.ExecuteReader();
-		if(!myr.Read())
+		SqlDataReader myReader=mycmd.ExecuteReader();
+		if(!myReader.Read())
 		{
 
 			Label5.Visible=true; 
@@ -108,14 +108,14 @@ public class LoginPage2 : System.Web.UI.Page
 
 			Panel2.Visible=false;
 			Label3.Text=account.Text;
-			Label4.Text=myr.GetValue(2).ToString();
+			Label4.Text=myReader.GetValue(2).ToString();
 			Label3.Visible=true;
 			Label4.Visible=true ;
 			Panel3.Visible=true;
 
 	   
 		}
-		myr.Close();
+		myReader.Close();
 		mycn.Close();
 
 	}
@@ -128,16 +128,16 @@ public class LoginPage2 : System.Web.UI.Page
 		SqlCommand mycmd=new SqlCommand(mysel,mycn);
 		mycmd.Parameters.Add(new SqlParameter("@account", account1.Text));
 		mycmd.Parameters.Add(new SqlParameter("@password", pass1.Text));
-		SqlDataReader myr=mycmd.ExecuteReader();
-		if(!myr.Read())
+		SqlDataReader myReader=mycmd.ExecuteReader();
+		if(!myReader.Read())
 		{
 			Response.Write("<script>alert('登陆失败,请认真检查你的用户名和密码是否正确！')</script>");
-			myr.Close();
+			myReader.Close();
 			mycn.Close();
 		}
 		else{
-			Session["username"]=myr.GetValue(5).ToString(); 
-			Session["id"]=myr.GetValue(0); 
+			Session["username"]=myReader.GetValue(5).ToString(); 
+			Session["id"]=myReader.GetValue(0); 
 			mycn.Close();
 			Response.Redirect("vip01d.aspx");
 		}

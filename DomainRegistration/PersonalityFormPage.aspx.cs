@@ -88,7 +88,7 @@ namespace DomainRegistration {
       Insert.Parameters.Add("@wish_price", SqlDbType.NVarChar).Value = price.Text;
       // The date text uses the server's current culture format, so stored rows follow whatever
       // culture the server runs under.
-      Insert.Parameters.Add("@p_date", SqlDbType.NVarChar).Value = (DateTime.Now).ToString();
+      Insert.Parameters.Add("@p_date", SqlDbType.NVarChar).Value = DateTime.Now.ToString();
       Insert.ExecuteNonQuery();
       conn.Close();
 

@@ -15,8 +15,8 @@ namespace DomainRegistration {
 			
 			if (id != "")
 			{
-				Session["id" + Convert.ToString(id)] = null;
-				Session["num" + Convert.ToString(id)] = null;
+				Session["id" + id] = null;
+				Session["num" + id] = null;
 			}
 
 			Response.Redirect("003.aspx");
