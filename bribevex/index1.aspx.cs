@@ -71,7 +71,7 @@ namespace bribevex
 
 		private void Button2_Click(object sender, System.EventArgs e)
 		{
-			if ((RememberCheckBox.Checked!=true)&&(RememberCheckBox.Checked!=true))
+			if (RememberCheckBox.Checked!=true)
 			{
 				DateTime dd=DateTime.Now.AddHours(12);
 				regionCookie.Expires=dd;	
@@ -115,7 +115,7 @@ namespace bribevex
 
 		private void Button3_Click(object sender, System.EventArgs e)
 		{
-			if ((RememberCheckBox.Checked!=true)&&(RememberCheckBox.Checked!=true))
+			if (RememberCheckBox.Checked!=true)
 			{
 				DateTime dd=DateTime.Now.AddHours(12);
 				regionCookie.Expires=dd;	
@@ -127,7 +127,7 @@ namespace bribevex
 
 		private void Button4_Click(object sender, System.EventArgs e)
 		{
-			if ((RememberCheckBox.Checked!=true)&&(RememberCheckBox.Checked!=true))
+			if (RememberCheckBox.Checked!=true)
 			{
 				DateTime dd=DateTime.Now.AddHours(12);
 				regionCookie.Expires=dd;	
@@ -139,7 +139,7 @@ namespace bribevex
 
 		private void Button5_Click(object sender, System.EventArgs e)
 		{
-			if ((RememberCheckBox.Checked!=true)&&(RememberCheckBox.Checked!=true))
+			if (RememberCheckBox.Checked!=true)
 			{
 				DateTime dd=DateTime.Now.AddHours(12);
 				regionCookie.Expires=dd;	
@@ -151,7 +151,7 @@ namespace bribevex
 
 		private void Button6_Click(object sender, System.EventArgs e)
 		{
-			if ((RememberCheckBox.Checked!=true)&&(RememberCheckBox.Checked!=true))
+			if (RememberCheckBox.Checked!=true)
 			{
 				DateTime dd=DateTime.Now.AddHours(12);
 				regionCookie.Expires=dd;	
@@ -163,7 +163,7 @@ namespace bribevex
 
 		private void Button7_Click(object sender, System.EventArgs e)
 		{
-			if ((RememberCheckBox.Checked!=true)&&(RememberCheckBox.Checked!=true))
+			if (RememberCheckBox.Checked!=true)
 			{
 				DateTime dd=DateTime.Now.AddHours(12);
 				regionCookie.Expires=dd;	
