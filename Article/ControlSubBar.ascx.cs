@@ -15,10 +15,10 @@ public class ControlSubBar : System.Web.UI.UserControl {
         set => _divider = value;
     }
     private void Page_Load() {
-        myConst = new Talradex.Consts.MyConst(base.MapPath(""));
+        myConst = new Talradex.Consts.MyConst(MapPath(""));
         if (myConst.SqlVersion) connString = myConst.SqlConnString; else connString = myConst.ConnString;
-        if (base.Request.QueryString["ClassID"] != null) ClassID = int.Parse(base.Request.QueryString["ClassID"]); else ClassID = 0;
-        if (base.Request.QueryString["NclassID"] != null) NclassID = int.Parse(base.Request.QueryString["NclassID"]); else NclassID = 0;
+        if (Request.QueryString["ClassID"] != null) ClassID = int.Parse(Request.QueryString["ClassID"]); else ClassID = 0;
+        if (Request.QueryString["NclassID"] != null) NclassID = int.Parse(Request.QueryString["NclassID"]); else NclassID = 0;
         NclassList();
     }
     private void NclassList() {

@@ -30,8 +30,8 @@ namespace Article.Admin
         {
             // myConst is rebuilt on every request because both the postback handlers and the first
             // load read its connection string.
-            this.myConst = new MyConst(base.MapPath(""));
-            if (!base.Page.IsPostBack)
+            this.myConst = new MyConst(MapPath(""));
+            if (!Page.IsPostBack)
             {
                 string cmdText = "select * from Aclass order by orderid";
                 OleDbConnection selectConnection = new OleDbConnection(this.myConst.ConnString);
@@ -49,7 +49,7 @@ namespace Article.Admin
                     this.NClassDataBind((int) dataSet.Tables[0].Rows[0]["classid"]);
                 }
             }
-            Users users = base.NewUser();
+            Users users = NewUser();
             if (users.Class == 0)
             {
                 // Users with Class 0 get a hidden page. The submit handler checks Page.Visible, so
@@ -86,7 +86,7 @@ namespace Article.Admin
 
         public void Submit_OnClick(object sender, EventArgs E)
         {
-            if (base.Page.IsPostBack && base.Page.IsValid && base.Page.Visible)
+            if (Page.IsPostBack && Page.IsValid && Page.Visible)
             {
                 this.myLabel.Visible = true;
                 this.myLabel.Style["text-align"] = "center";
@@ -129,7 +129,7 @@ namespace Article.Admin
                 string writer = "'" + Encode.StrEncode(this.Author.Value) + "'";
                 string writeFrom = "'" + Encode.StrEncode(this.Source.Value) + "'";
                 string titleImg = "'" + Encode.StrEncode(this.TitleImg.Value) + "'";
-                string topicId = base.Request.Form["TopicID"];
+                string topicId = Request.Form["TopicID"];
                 int checkedId;
                 // All three ids must parse as integers before they are concatenated unquoted into
                 // the SQL below. The parsed value itself is discarded; only success matters.
