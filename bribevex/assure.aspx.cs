@@ -43,7 +43,7 @@ namespace bribevex
 
 		}
 		#endregion
-		DataAccess hsjdata=new DataAccess();
+		DataAccess dataAccess=new DataAccess();
 
 		private void ImageButton2_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
@@ -57,7 +57,7 @@ namespace bribevex
 			sql="select * from userinfo where mail='"+mail.Value.Replace("'","''")+"' and pasw='"+pasw.Value.Replace("'","''")+"'";
 			if(this.Page.IsValid)
 			{
-				if(hsjdata.datareader(sql))
+				if(dataAccess.datareader(sql))
 				{//成功登录，则将Session的用户名值设为输入的值
 					Session["mail"]=mail.Value;
 					Response.Redirect("usermanage.aspx");

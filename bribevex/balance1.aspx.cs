@@ -27,7 +27,7 @@ namespace bribevex
 		protected System.Web.UI.WebControls.ValidationSummary ValidationSummary1;
 		protected System.Web.UI.WebControls.CompareValidator CompareValidator1;
 		// data op
-		private DataAccess hsjdata=new DataAccess();
+		private DataAccess dataAccess=new DataAccess();
 		protected System.Web.UI.WebControls.Image Image1;
 		//产生认证变量
 		public int getnum1;
@@ -89,7 +89,7 @@ namespace bribevex
 				Response.Write ("<script>alert('对不起，你所填的认证码不正确！');location.href=location.href</script>");
 			else
 			{
-				if(this.hsjdata.datareader(sql,new SqlParameter("@mail",this.mail.Value),new SqlParameter("@pasw",this.pasw.Value)))
+				if(this.dataAccess.datareader(sql,new SqlParameter("@mail",this.mail.Value),new SqlParameter("@pasw",this.pasw.Value)))
 				{
 					Session["mail"]=this.mail.Value;
 					Response.Redirect ("balance2.aspx");
@@ -104,7 +104,7 @@ namespace bribevex
 			string sql="select * from userinfo where mail=@mail";
 			if(Page.IsValid)
 			{
-				if(this.hsjdata.datareader(sql,new SqlParameter("@mail",this.mail1.Value)))
+				if(this.dataAccess.datareader(sql,new SqlParameter("@mail",this.mail1.Value)))
 				{
 					Page.RegisterStartupScript("warnings","<script>confirm('该用户名已经存在！');</script>");
 					

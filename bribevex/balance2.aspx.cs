@@ -29,7 +29,7 @@ namespace bribevex
 		protected System.Web.UI.HtmlControls.HtmlInputText Text12;
 		protected System.Web.UI.WebControls.ImageButton ImageButton1;
 		// data op
-		private DataAccess hsjdata=new DataAccess();
+		private DataAccess dataAccess=new DataAccess();
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{

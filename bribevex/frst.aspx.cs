@@ -18,7 +18,7 @@ namespace bribevex
 		public string mnkind;
 		
 		//数据操作库类
-		private DataAccess hsjdata=new DataAccess();
+		private DataAccess dataAccess=new DataAccess();
 		#region 生成查询语句
 		//求出价格并并以不同的语言表示
 		public string getstr(string getck)//接受打算时的多种语言类型
@@ -111,7 +111,7 @@ namespace bribevex
 
 
 			//绑定显示
-			DataSet ds=hsjdata.dbbind(str);
+			DataSet ds=dataAccess.dbbind(str);
 			getcount=ds.Tables["mytable"].Rows.Count;
 			this.dl1.DataSource=ds.Tables["mytable"].DefaultView;
 			this.dl1.DataBind();

@@ -20,7 +20,7 @@ namespace bribevex
 		protected System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator1;
 		protected System.Web.UI.WebControls.RegularExpressionValidator RegularExpressionValidator1;
 		// data op
-		private DataAccess hsjdata=new DataAccess();
+		private DataAccess dataAccess=new DataAccess();
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
@@ -62,9 +62,9 @@ namespace bribevex
                       
 				string sql="select pasw from userinfo where username=@name and mail=@mail";
  
-				if(hsjdata.datareader(sql,new SqlParameter("@name",this.name.Value),new SqlParameter("@mail",this.mail.Value))==true)
+				if(dataAccess.datareader(sql,new SqlParameter("@name",this.name.Value),new SqlParameter("@mail",this.mail.Value))==true)
 				{
-					string pasw=this.hsjdata.readout(sql,0,new SqlParameter("@name",this.name.Value),new SqlParameter("@mail",this.mail.Value));
+					string pasw=this.dataAccess.readout(sql,0,new SqlParameter("@name",this.name.Value),new SqlParameter("@mail",this.mail.Value));
 					
 					try
 					{

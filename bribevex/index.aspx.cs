@@ -23,7 +23,7 @@ namespace bribevex
 		protected System.Web.UI.HtmlControls.HtmlInputText fkey;
 
 		// data op
-		private DataAccess hsjdata=new DataAccess();
+		private DataAccess dataAccess=new DataAccess();
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// 在此处放置用户代码以初始化页面
@@ -266,7 +266,7 @@ namespace bribevex
 				this.dp2.DataBind();
 				//下拉框2绑定
 				string strs="select name from bigkind where lge='中文'";
-				DataSet ds=hsjdata.dbbind(strs);
+				DataSet ds=dataAccess.dbbind(strs);
 				DataRow drs=ds.Tables["mytable"].NewRow();
 				drs["name"]="---所有分类---";
 				ds.Tables["mytable"].Rows.Add(drs);
@@ -317,7 +317,7 @@ namespace bribevex
 		private void ImageButton1_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
 			string sql="select * from userinfo where mail=@mail and pasw=@pasw";
-			if(this.hsjdata.datareader(sql,new SqlParameter("@mail",this.mail.Value),new SqlParameter("@pasw",this.pasw.Value)))
+			if(this.dataAccess.datareader(sql,new SqlParameter("@mail",this.mail.Value),new SqlParameter("@pasw",this.pasw.Value)))
 			{
 				//session验证用户会话
 				Session["mail"]=this.mail.Value;

@@ -54,7 +54,7 @@ namespace bribevex
 		protected System.Web.UI.WebControls.Image Image1;
 		protected System.Web.UI.WebControls.ValidationSummary sumshow;
 	
-		private DataAccess hsjdata=new DataAccess();
+		private DataAccess dataAccess=new DataAccess();
 		public int getnum1;
 		
 		private void Page_Load(object sender, System.EventArgs e)
@@ -126,7 +126,7 @@ namespace bribevex
 				this.RegisterStartupScript("warnings","<script>confirm('对不起，你填入的注册认证码不正确！');</script>");
 				else
 
-					if (hsjdata.datareader(sqlv))
+					if (dataAccess.datareader(sqlv))
 						
 					this.RegisterStartupScript("warnings","<script>confirm('该用户名已经存在！');</script>");
 
@@ -143,7 +143,7 @@ namespace bribevex
 					try
 					{
 						Session["mail"]=mail.Value;
-						hsjdata.moddata(sqlv);
+						dataAccess.moddata(sqlv);
 						Response.Redirect(@"regend.aspx");
 					}
 					catch
@@ -168,7 +168,7 @@ namespace bribevex
 			Random rd=new Random();
 			int num=rd.Next(100000000,999999999);
 			string sqlv="select * from userinfo where movenum='"+num.ToString()+"'";
-			while(hsjdata.datareader(sqlv))
+			while(dataAccess.datareader(sqlv))
 			{
 				num=rd.Next(100000000,999999999);
 				sqlv="select * from userinfo where movenum='"+num.ToString()+"'";

@@ -11,7 +11,7 @@ namespace bribevex
 	/// </summary>
 	public class regend : System.Web.UI.Page
 	{
-		private DataAccess hsjdata=new DataAccess();
+		private DataAccess dataAccess=new DataAccess();
 		public string getmail;
 		public string getname;
 		public string getcmail;
@@ -28,7 +28,7 @@ namespace bribevex
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			string sql="select * from userinfo where mail='"+Session["mail"].ToString().Replace("'","''")+"'";
-			System.Data.SqlClient.SqlDataReader reader=hsjdata.readrow(sql);
+			System.Data.SqlClient.SqlDataReader reader=dataAccess.readrow(sql);
 			getmail=reader.GetValue(0).ToString();
 			getpasw=reader.GetValue(1).ToString();
 			getname=reader.GetValue(2).ToString();

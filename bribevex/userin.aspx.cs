@@ -24,7 +24,7 @@ namespace bribevex
 		protected System.Web.UI.WebControls.RegularExpressionValidator RegularExpressionValidator1;
 	
 		public int getnum1;
-		private DataAccess hsjdata=new DataAccess();
+		private DataAccess dataAccess=new DataAccess();
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			if (!Page.IsPostBack)
@@ -91,7 +91,7 @@ namespace bribevex
 
 				else
 
-					if (hsjdata.datareader(sql))
+					if (dataAccess.datareader(sql))
 				{
 					Session["mail"]=mail.Value;
 					Response.Redirect (@"usermanage.aspx");

@@ -15,7 +15,7 @@ namespace bribevex.admin
 		protected System.Web.UI.WebControls.DataGrid dg1;
 		public int getbigid;
 		public string getbigname;
-		DataAccess hsjdata=new DataAccess();
+		DataAccess dataAccess=new DataAccess();
 		protected System.Web.UI.HtmlControls.HtmlInputText t1;
 		protected System.Web.UI.HtmlControls.HtmlInputButton Submit1;
 		protected System.Web.UI.WebControls.Label l1;
@@ -26,7 +26,7 @@ namespace bribevex.admin
 			// from getbigid. A missing or non-integer getid throws here.
 			getbigid=int.Parse(Request["getid"].ToString());
 			string s="select name from bigkind where id="+getbigid;
-			getbigname=hsjdata.readout(s,0);
+			getbigname=dataAccess.readout(s,0);
 			// The grid is bound only on first load; each handler rebinds after its own change.
 			if(!this.Page.IsPostBack)
 			{
@@ -36,7 +36,7 @@ namespace bribevex.admin
 		public void binddata()
 		{
 			string strsql="select * from smallkind where bigid="+getbigid;
-			DataSet ds=hsjdata.dbbind(strsql);
+			DataSet ds=dataAccess.dbbind(strsql);
 			this.dg1.DataSource=ds.Tables["mytable"].DefaultView;
 			this.dg1.DataBind(); 
 		}
@@ -46,7 +46,7 @@ namespace bribevex.admin
 			// InvalidCastException.
 			int MyID=(int)this.dg1.DataKeys[E.Item.ItemIndex];
 			string MyStr="Delete smallkind WHERE id="+MyID;
-			try{hsjdata.moddata(MyStr);}
+			try{dataAccess.moddata(MyStr);}
 			catch(Exception er){throw(er);}
 			this.dg1.EditItemIndex=-1;
 			this.binddata();
@@ -68,7 +68,7 @@ namespace bribevex.admin
 			// moving that column breaks this cast.
 			string bigkindname=((System.Web.UI.WebControls.TextBox)E.Item.Cells[0].Controls[0]).Text;
 			string MyStr="update smallkind set kindname='"+bigkindname.Replace("'","''")+"' WHERE id="+MyID;
-			try{hsjdata.moddata(MyStr);}
+			try{dataAccess.moddata(MyStr);}
 			catch(Exception er){throw(er);}
 			this.dg1.EditItemIndex=-1;
 			this.binddata();
@@ -105,7 +105,7 @@ namespace bribevex.admin
 					// The values are positional: the name first, then the main category id.
 					// Doubling quotes keeps a name like O'Neil inside the literal.
 					string txtsql="insert into smallkind values('"+t1.Value.Replace("'","''")+"','"+getbigid+"')";
-					hsjdata.moddata(txtsql);
+					dataAccess.moddata(txtsql);
 					l1.Text="成功添加";
 					binddata();
 				}

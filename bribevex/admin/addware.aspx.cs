@@ -104,7 +104,7 @@ namespace bribevex.admin
         /// There is one data access object per page instance, and it is shared by every query on
         /// this page.
         /// </summary>
-        DataAccess hsjdata=new DataAccess(); 
+        DataAccess dataAccess=new DataAccess(); 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// 在此处放置用户代码以初始化页面
@@ -117,7 +117,7 @@ namespace bribevex.admin
             					
 				DataSet ds;
 				int s;
-				ds=hsjdata.dbbind(SQLEC);
+				ds=dataAccess.dbbind(SQLEC);
 				bigkind.DataSource=ds.Tables["mytable"].DefaultView;
 				bigkind.DataTextField="name";
 				bigkind.DataValueField="name";
@@ -131,9 +131,9 @@ namespace bribevex.admin
 					// The big kind is found by its name, so the displayed name is what links a big
 					// kind to its small kinds.
 					SQLEC= "select id from bigkind where name='" + sqlstr(bigkind.SelectedItem.Text)+"'";
-					s=int.Parse(hsjdata.readout(SQLEC,0));
+					s=int.Parse(dataAccess.readout(SQLEC,0));
 					SQLEC = "select kindname from smallkind where bigid=" + s;
-					ds=hsjdata.dbbind(SQLEC);
+					ds=dataAccess.dbbind(SQLEC);
 					smallkind.DataSource=ds.Tables["mytable"].DefaultView;
 					smallkind.DataTextField="kindname";
 					smallkind.DataValueField="kindname";
@@ -143,7 +143,7 @@ namespace bribevex.admin
 				{}
                 SQLEC = "select name from bigkind where lge='英文'";
             					
-				ds=hsjdata.dbbind(SQLEC);
+				ds=dataAccess.dbbind(SQLEC);
 				ebigkind.DataSource=ds.Tables["mytable"].DefaultView;
 				ebigkind.DataTextField="name";
 				ebigkind.DataValueField="name";
@@ -152,9 +152,9 @@ namespace bribevex.admin
 				try
 				{
 					SQLEC= "select id from bigkind where name='" + sqlstr(ebigkind.SelectedItem.Text)+"'";
-					s=int.Parse(hsjdata.readout(SQLEC,0));
+					s=int.Parse(dataAccess.readout(SQLEC,0));
 					SQLEC = "select kindname from smallkind where bigid=" + s;
-					ds=hsjdata.dbbind(SQLEC);
+					ds=dataAccess.dbbind(SQLEC);
 					esmallkind.DataSource=ds.Tables["mytable"].DefaultView;
 					esmallkind.DataTextField="kindname";
 					esmallkind.DataValueField="kindname";
@@ -164,7 +164,7 @@ namespace bribevex.admin
 				{}
                 SQLEC = "select name from bigkind where lge='日文'";
             					
-				ds=hsjdata.dbbind(SQLEC);
+				ds=dataAccess.dbbind(SQLEC);
 				jbigkind.DataSource=ds.Tables["mytable"].DefaultView;
 				jbigkind.DataTextField="name";
 				jbigkind.DataValueField="name";
@@ -173,9 +173,9 @@ namespace bribevex.admin
 				{
 					SQLEC= "select id from bigkind where name='" + sqlstr(jbigkind.SelectedItem.Text)+"'";
 					
-					s=int.Parse(hsjdata.readout(SQLEC,0));
+					s=int.Parse(dataAccess.readout(SQLEC,0));
 					SQLEC = "select kindname from smallkind where bigid=" + s;
-					ds=hsjdata.dbbind(SQLEC);
+					ds=dataAccess.dbbind(SQLEC);
 					jsmallkind.DataSource=ds.Tables["mytable"].DefaultView;
 					jsmallkind.DataTextField="kindname";
 					jsmallkind.DataValueField="kindname";
@@ -232,7 +232,7 @@ namespace bribevex.admin
 						// Next ware number is the highest existing id plus one; if the lookup
 						// throws (for example, the table is empty), numbering starts at 1. With a
 						// top id of 41, this gives 42.
-						wareid2=int.Parse(hsjdata.readout(SQLEC,0))+1;
+						wareid2=int.Parse(dataAccess.readout(SQLEC,0))+1;
 					}
 					catch
 					{
@@ -257,7 +257,7 @@ namespace bribevex.admin
                     // The ware row is written before any file is saved. An exception from a later
                     // step falls into the outer catch, which shows the error alert but does not
                     // remove this row.
-                    hsjdata.moddata(SQLEC);
+                    dataAccess.moddata(SQLEC);
 					
 					
 					HttpFileCollection files=HttpContext.Current.Request.Files;
@@ -331,7 +331,7 @@ namespace bribevex.admin
 							
 							
 							// Each style row is inserted before its picture is saved.
-							hsjdata.moddata(typeSQLEC);
+							dataAccess.moddata(typeSQLEC);
 
 							
 							postFile.SaveAs(HttpContext.Current.Request.MapPath("style/") + wareid2 + "_" + scount + ".gif");
@@ -397,9 +397,9 @@ namespace bribevex.admin
 			int s;
 			SQLEC= "select id from bigkind where name='" + sqlstr(bigkind.SelectedItem.Text)+"'";
 					
-			s=int.Parse(hsjdata.readout(SQLEC,0));
+			s=int.Parse(dataAccess.readout(SQLEC,0));
 			SQLEC = "select kindname from smallkind where bigid=" + s;
-			DataSet ds=hsjdata.dbbind(SQLEC);
+			DataSet ds=dataAccess.dbbind(SQLEC);
 			smallkind.DataSource=ds.Tables["mytable"].DefaultView;
 			smallkind.DataTextField="kindname";
 			smallkind.DataValueField="kindname";
@@ -412,9 +412,9 @@ namespace bribevex.admin
 			int s;
 			SQLEC= "select id from bigkind where name='" + sqlstr(ebigkind.SelectedItem.Text)+"'";
 					
-			s=int.Parse(hsjdata.readout(SQLEC,0));
+			s=int.Parse(dataAccess.readout(SQLEC,0));
 			SQLEC = "select kindname from smallkind where bigid=" + s;
-			DataSet ds=hsjdata.dbbind(SQLEC);
+			DataSet ds=dataAccess.dbbind(SQLEC);
 			esmallkind.DataSource=ds.Tables["mytable"].DefaultView;
 			esmallkind.DataTextField="kindname";
 			esmallkind.DataValueField="kindname";
@@ -428,9 +428,9 @@ namespace bribevex.admin
 			int s;
 			SQLEC= "select id from bigkind where name='" + sqlstr(jbigkind.SelectedItem.Text)+"'";
 					
-			s=int.Parse(hsjdata.readout(SQLEC,0));
+			s=int.Parse(dataAccess.readout(SQLEC,0));
 			SQLEC = "select kindname from smallkind where bigid=" + s;
-			DataSet ds=hsjdata.dbbind(SQLEC);
+			DataSet ds=dataAccess.dbbind(SQLEC);
 			jsmallkind.DataSource=ds.Tables["mytable"].DefaultView;
 			jsmallkind.DataTextField="kindname";
 			jsmallkind.DataValueField="kindname";

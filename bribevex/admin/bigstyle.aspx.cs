@@ -12,7 +12,7 @@ namespace bribevex.admin
 	public class bigstyle : System.Web.UI.Page
 	{
 		protected System.Web.UI.WebControls.DataGrid dg1;
-		DataAccess hsjdata=new DataAccess();
+		DataAccess dataAccess=new DataAccess();
 		protected System.Web.UI.HtmlControls.HtmlInputText t1;
 		protected System.Web.UI.HtmlControls.HtmlInputButton Submit1;
 		protected System.Web.UI.WebControls.Label l1;
@@ -28,7 +28,7 @@ namespace bribevex.admin
 		public void binddata()
 		{
 			string strsql="select * from bigkind ";
-			DataSet ds=hsjdata.dbbind(strsql);
+			DataSet ds=dataAccess.dbbind(strsql);
 			this.dg1.DataSource=ds.Tables["mytable"].DefaultView;
 			this.dg1.DataBind(); 
 		}
@@ -64,7 +64,7 @@ namespace bribevex.admin
 					// The values are positional: the name, then the item text of lge, not its
 					// value.
 					string txtsql="insert into bigkind values('"+t1.Value.Replace("'","''")+"','"+lge.SelectedItem.Text.Replace("'","''")+"')";
-					hsjdata.moddata(txtsql);
+					dataAccess.moddata(txtsql);
 					l1.Text="成功添加";
 					binddata();
 				}
@@ -80,7 +80,7 @@ namespace bribevex.admin
 			// Only the bigkind row is removed; smallkind rows carrying this id as bigid are not
 			// touched here.
 			string MyStr="Delete bigkind WHERE id="+MyID;
-			try{hsjdata.moddata(MyStr);}
+			try{dataAccess.moddata(MyStr);}
 			catch(Exception er){throw(er);}
 			this.dg1.EditItemIndex=-1;
 			this.binddata();
@@ -102,7 +102,7 @@ namespace bribevex.admin
 			// first.
 			string bigkindname=((System.Web.UI.WebControls.TextBox)E.Item.Cells[0].Controls[0]).Text;
 			string MyStr="update bigkind set name='"+bigkindname.Replace("'","''")+"' WHERE id="+MyID;
-			try{hsjdata.moddata(MyStr);}
+			try{dataAccess.moddata(MyStr);}
 			catch(Exception er){throw(er);}
 			this.dg1.EditItemIndex=-1;
 			this.binddata();

@@ -11,7 +11,7 @@ namespace bribevex.admin
 {
 	public class findware : System.Web.UI.Page
 	{
-		DataAccess hsjdata=new DataAccess();
+		DataAccess dataAccess=new DataAccess();
 		public string strsql { get { return (string)Session["findware"]; } set { Session["findware"]=value; } }
 		protected System.Web.UI.HtmlControls.HtmlInputCheckBox cb1;
 		protected System.Web.UI.HtmlControls.HtmlInputCheckBox cb2;
@@ -35,7 +35,7 @@ namespace bribevex.admin
 				// This local strsql hides the page's own, so filling the lists leaves the saved
 				// search query untouched.
 				string strsql="select name from bigkind";
-				DataSet ds=hsjdata.dbbind(strsql);
+				DataSet ds=dataAccess.dbbind(strsql);
 				this.findbig.DataSource=ds.Tables["mytable"].DefaultView;
 				this.findbig.DataTextField="name";
 				this.findbig.DataValueField="name";
@@ -45,9 +45,9 @@ namespace bribevex.admin
 				try
 				{
 					strsql="select id from bigkind where name='"+this.findbig.SelectedItem.Text.Replace("'","''")+"'";
-					int id=int.Parse(hsjdata.readout(strsql,0));
+					int id=int.Parse(dataAccess.readout(strsql,0));
 					strsql="select kindname from smallkind where bigid="+id;
-					ds=hsjdata.dbbind(strsql);
+					ds=dataAccess.dbbind(strsql);
 					this.findsmall.DataSource=ds.Tables["mytable"].DefaultView;
 					this.findsmall.DataTextField="kindname";
 					this.findsmall.DataValueField="kindname";
@@ -136,7 +136,7 @@ namespace bribevex.admin
 		}
 		public void binddata()
 		{
-			DataSet ds=hsjdata.dbbind(strsql);
+			DataSet ds=dataAccess.dbbind(strsql);
 			this.dg1.DataSource=ds.Tables["mytable"].DefaultView;
 			this.dg1.DataBind(); 
 		}
@@ -146,7 +146,7 @@ namespace bribevex.admin
 			// a decimal or the cast throws.
 			decimal MyID=(decimal)this.dg1.DataKeys[E.Item.ItemIndex];
 			string MyStr="Delete ware WHERE id="+MyID;
-			try{hsjdata.moddata(MyStr);}
+			try{dataAccess.moddata(MyStr);}
 			catch(Exception er){throw(er);}
 			this.dg1.EditItemIndex=-1;
 			this.binddata();
@@ -159,9 +159,9 @@ namespace bribevex.admin
 		private void findbig_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			string strsql="select id from bigkind where name='"+this.findbig.SelectedItem.Text.Replace("'","''")+"'";
-			int id=int.Parse(hsjdata.readout(strsql,0));
+			int id=int.Parse(dataAccess.readout(strsql,0));
 			strsql="select kindname from smallkind where bigid="+id;
-			DataSet ds=hsjdata.dbbind(strsql);
+			DataSet ds=dataAccess.dbbind(strsql);
 			this.findsmall.DataSource=ds.Tables["mytable"].DefaultView;
 			this.findsmall.DataTextField="kindname";
 			this.findsmall.DataValueField="kindname";

@@ -107,7 +107,7 @@ namespace bribevex.admin
 				string sql;
 				string wid=Request["id"].ToString();
 				sql="select * from ware where wareid='"+sqlstr(wid)+"'";
-				System.Data.SqlClient.SqlDataReader sdr=hsjdata.readrow(sql);
+				System.Data.SqlClient.SqlDataReader sdr=dataAccess.readrow(sql);
 				wareid.Value=sdr.GetValue(3).ToString();
 				name.Value=sdr.GetValue(4).ToString();
 				ename.Value=sdr.GetValue(5).ToString();
@@ -115,7 +115,7 @@ namespace bribevex.admin
 				sql="select name from bigkind where lge='中文'";
 				DataSet ds;
 				int bigid;
-				ds=hsjdata.dbbind(sql);
+				ds=dataAccess.dbbind(sql);
 				bigkind.DataSource=ds.Tables["mytable"].DefaultView;
 				bigkind.DataTextField="name";
 				bigkind.DataValueField="name";
@@ -127,10 +127,10 @@ namespace bribevex.admin
 				{   //取得大分类的标识
 					sql="select id from bigkind where name='"+sqlstr(bigkind.SelectedItem.Text)+"'";
 					
-					bigid=int.Parse(hsjdata.readout(sql,0));
+					bigid=int.Parse(dataAccess.readout(sql,0));
 					sql="select kindname from smallkind where bigid="+bigid;
 					
-					ds=hsjdata.dbbind(sql);
+					ds=dataAccess.dbbind(sql);
 					smallkind.DataSource=ds.Tables["mytable"].DefaultView;
 					smallkind.DataTextField="kindname";
 					smallkind.DataValueField="kindname";
@@ -140,7 +140,7 @@ namespace bribevex.admin
 
 				//英文分类
 				sql="select name from bigkind where lge='英文'";
-				ds=hsjdata.dbbind(sql);
+				ds=dataAccess.dbbind(sql);
 				ebigkind.DataSource=ds.Tables["mytable"].DefaultView;
 				ebigkind.DataTextField="name";
 				ebigkind.DataValueField="name";
@@ -148,9 +148,9 @@ namespace bribevex.admin
 				try
 				{   //取得大分类的标识
 					sql="select id from bigkind where name='"+sqlstr(ebigkind.SelectedItem.Text)+"'";
-					bigid=int.Parse(hsjdata.readout(sql,0));
+					bigid=int.Parse(dataAccess.readout(sql,0));
 					sql="select kindname from smallkind where bigid="+bigid;
-					ds=hsjdata.dbbind(sql);
+					ds=dataAccess.dbbind(sql);
 					esmallkind.DataSource=ds.Tables["mytable"].DefaultView;
 					esmallkind.DataTextField="kindname";
 					esmallkind.DataValueField="kindname";
@@ -160,7 +160,7 @@ namespace bribevex.admin
 
 
 				sql="select name from bigkind where lge='日文'";
-				ds=hsjdata.dbbind(sql);
+				ds=dataAccess.dbbind(sql);
 				jbigkind.DataSource=ds.Tables["mytable"].DefaultView;
 				jbigkind.DataTextField="name";
 				jbigkind.DataValueField="name";
@@ -168,9 +168,9 @@ namespace bribevex.admin
 				try
 				{   //取得大分类的标识
 					sql="select id from bigkind where name='"+sqlstr(jbigkind.SelectedItem.Text)+"'";
-					bigid=int.Parse(hsjdata.readout(sql,0));
+					bigid=int.Parse(dataAccess.readout(sql,0));
 					sql="select kindname from smallkind where bigid="+bigid;
-					ds=hsjdata.dbbind(sql);
+					ds=dataAccess.dbbind(sql);
 					jsmallkind.DataSource=ds.Tables["mytable"].DefaultView;
 					jsmallkind.DataTextField="kindname";
 					jsmallkind.DataValueField="kindname";
@@ -206,7 +206,7 @@ namespace bribevex.admin
 
 		}
 		#endregion
-		DataAccess hsjdata=new DataAccess();
+		DataAccess dataAccess=new DataAccess();
 
 		private void Text2_ServerChange(object sender, System.EventArgs e)
 		{
@@ -220,7 +220,7 @@ namespace bribevex.admin
 			{
 				string sql="select  top 1 id from ware order by id desc";
 				int picnum;
-				try{picnum=int.Parse(hsjdata.readout(sql,0))+1;}
+				try{picnum=int.Parse(dataAccess.readout(sql,0))+1;}
 				catch{picnum=1;}
 				string bigpicfilename="big/"+picnum.ToString()+".gif";
 				string smallpicfilename="small/"+picnum.ToString()+".gif";
@@ -245,7 +245,7 @@ namespace bribevex.admin
 						","+sqlnum(us.Value)+","+sqlnum(eu.Value)+","+sqlnum(tw.Value)+","+sqlnum(hk.Value)+","+
 						sqlnum(xgp.Value)+","+sqlnum(jp.Value)+","+sqlnum(cn.Value)+","+sqlnum(au.Value)+","+sqlnum(egl.Value)+",'"+
 						sqlstr(status.SelectedItem.Text)+"','"+sqlstr(estatus.SelectedItem.Text)+"','"+sqlstr(jstatus.SelectedItem.Text)+"',"+picnum+")";
-				hsjdata.moddata(sql);
+				dataAccess.moddata(sql);
 				//保存后去掉原来的那条记录
 				System.Data.SqlClient.SqlCommand del=new System.Data.SqlClient.SqlCommand("delete ware where wareid=@wareid and id<>@id",new System.Data.SqlClient.SqlConnection(DataAccess.constr));
 				del.Parameters.AddWithValue("@wareid",Request["id"]);
@@ -313,7 +313,7 @@ namespace bribevex.admin
 							sql2="insert into otherstyle values("+picnum+",'"+otherfile+"','"+sqlstr(introsty7.Value)+"','"+sqlstr(eintrosty7.Value)+"','"+sqlstr(jintrosty7.Value)+"')";						
 						}
 
-						hsjdata.moddata(sql2);
+						dataAccess.moddata(sql2);
 						///..再保存文件
 						hpf.SaveAs(System.Web.HttpContext.Current.Request.MapPath("style/")+picnum+"_"+li+".gif");
 					}
@@ -364,10 +364,10 @@ namespace bribevex.admin
 			string sql;
 			int bigid;
 			sql="select id from bigkind where name='"+sqlstr(bigkind.SelectedItem.Text)+"'";
-			bigid=int.Parse(hsjdata.readout(sql,0));
+			bigid=int.Parse(dataAccess.readout(sql,0));
 			sql="select kindname from smallkind where bigid="+bigid;
 			DataSet ds;
-			ds=hsjdata.dbbind(sql);
+			ds=dataAccess.dbbind(sql);
 			smallkind.DataSource=ds.Tables["mytable"].DefaultView;
 			smallkind.DataTextField="kindname";
 			smallkind.DataValueField="kindname";
@@ -380,10 +380,10 @@ namespace bribevex.admin
 			string sql;
 			int bigid;
 			sql="select id from bigkind where name='"+sqlstr(ebigkind.SelectedItem.Text)+"'";
-			bigid=int.Parse(hsjdata.readout(sql,0));
+			bigid=int.Parse(dataAccess.readout(sql,0));
 			sql="select kindname from smallkind where bigid="+bigid;
 			DataSet ds;
-			ds=hsjdata.dbbind(sql);
+			ds=dataAccess.dbbind(sql);
 			esmallkind.DataSource=ds.Tables["mytable"].DefaultView;
 			esmallkind.DataTextField="kindname";
 			esmallkind.DataValueField="kindname";
@@ -396,10 +396,10 @@ namespace bribevex.admin
 			string sql;
 			int bigid;
 			sql="select id from bigkind where name='"+sqlstr(jbigkind.SelectedItem.Text)+"'";
-			bigid=int.Parse(hsjdata.readout(sql,0));
+			bigid=int.Parse(dataAccess.readout(sql,0));
 			sql="select kindname from smallkind where bigid="+bigid;
 			DataSet ds;
-			ds=hsjdata.dbbind(sql);
+			ds=dataAccess.dbbind(sql);
 			jsmallkind.DataSource=ds.Tables["mytable"].DefaultView;
 			jsmallkind.DataTextField="kindname";
 			jsmallkind.DataValueField="kindname";

@@ -19,7 +19,7 @@ namespace bribevex.admin
 			}		
 		}
 		//帮助类初始化
-		DataAccess hsjdata=new DataAccess();
+		DataAccess dataAccess=new DataAccess();
 
 
 		public void binddata()
@@ -27,7 +27,7 @@ namespace bribevex.admin
 			string sql;
 			sql="select * from seeware ";
 			DataSet ds;
-			ds=hsjdata.dbbind(sql);  
+			ds=dataAccess.dbbind(sql);  
 			dg1.DataSource=ds.Tables["mytable"].DefaultView;
 			dg1.DataBind();
 		}
@@ -39,7 +39,7 @@ namespace bribevex.admin
 			sql="Delete ware WHERE id="+id;
 			try
 			{
-				hsjdata.moddata(sql);
+				dataAccess.moddata(sql);
 			}
 			catch(Exception oe)
 			{
